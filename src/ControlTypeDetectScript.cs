@@ -9,6 +9,7 @@ using Rewired.Integration.UnityUI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
 using UnityEngine.EventSystems;
+using MoreMountains.Tools;
 
 namespace TelraVan
 {
@@ -77,7 +78,7 @@ namespace TelraVan
         [HideInInspector] public float currentControllerUnpluggedTimer;
         public bool _coopMouseActiveLastFrame;
 
-        public enum CurrentControllerType { keys, mouse, ps4, xbox, otherJoypad, nintendoSwitch}
+        public enum CurrentControllerType { keys, mouse, ps4, xbox, otherJoypad, nintendoSwitch, keyboardOnly, none}
         public CurrentControllerType _activeControllerType;
         public CurrentControllerType _coopPlayerContType;
         public CurrentControllerType _nextCoopPlayerContType;

@@ -232,7 +232,7 @@ namespace TelraVan
                     {
                         if (control.CurrentGameMode == GameMode.Survival)
                         {
-                            control.CurrentGameManager.IncrementEscapedCount();
+                            control.CurrentGameManager.IncrementEscapedCount(false);
                         }
                         else if (control.CurrentGameMode == GameMode.ToTheDeath)
                         {
@@ -241,7 +241,7 @@ namespace TelraVan
                             // tracked on its own.
                             if (MovementTransform.position.x < 0)
                             {
-                                control.CurrentGameManager.IncrementEscapedCount();
+                                control.CurrentGameManager.IncrementEscapedCount(false);
                             }
                             else
                             {

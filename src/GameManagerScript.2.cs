@@ -59,7 +59,7 @@ namespace TelraVan
                 // Example: if P1 has 40 total kills at this call, the start becomes 40, and 5 more
                 // kills later gives a difference of 5.
                 P1PunishmentStartKillCount = P1TotalKillCount;
-                SetPunishmentButtonList(0);
+                SetPunishmentButtonList(0, false);
             }
             else
             {

@@ -9,6 +9,7 @@ using TMPro;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityStandardAssets.ImageEffects;
+using MoreMountains.Tools;
 
 namespace TelraVan
 {

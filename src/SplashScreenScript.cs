@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
 using Rewired;
+using MoreMountains.Tools;
 
 namespace TelraVan
 {

@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine: components, behaviours and MonoBehaviour with coroutines and Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        GameObject owner;
+
+        public GameObject gameObject
+        {
+            get => owner;
+            internal set => owner = value;
+        }
+
+        public Transform transform => owner.transform;
+        public string tag { get => owner.tag; set => owner.tag = value; }
+        public T GetComponent<T>() => owner.GetComponent<T>();
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+        public T[] GetComponents<T>() => owner.GetComponents<T>();
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+        internal bool awoken;
+        internal bool enabledCalled;
+        internal bool started;
+
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (gameObject == null || !gameObject.activeInHierarchy || !awoken) return;
+                if (value) Engine.CallEnable(this);
+                else Engine.CallDisable(this);
+            }
+        }
+
+        public bool isActiveAndEnabled => isEnabled && gameObject != null && gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+        internal List<(string method, double at)> invokes = new List<(string, double)>();
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) return null;
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            Coroutine co = new Coroutine(this, routine);
+            coroutines.Add(co);
+            Engine.StartRoutine(co);
+            return co;
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (ReferenceEquals(co.root, routine)) co.Stop();
+            }
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null) routine.Stop();
+        }
+
+        /// <summary>Stops the coroutines started by that method name; the scripts start none by name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (co.startedByName == methodName) co.Stop();
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in coroutines.ToArray()) co.Stop();
+        }
+
+        public void Invoke(string methodName, float time)
+        {
+            invokes.Add((methodName, Time.timeAsDouble + time));
+        }
+
+        public void CancelInvoke() => invokes.Clear();
+
+        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
+
+        public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
+    }
+}
