@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using TheBrain;
+using static TelraVan.TheBrain;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;

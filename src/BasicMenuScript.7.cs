@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TheBrain;
+using static TelraVan.TheBrain;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Rewired.UI.ControlMapper;
-using TheBrain;
+using static TelraVan.TheBrain;
 using Steamworks;
 
 namespace TelraVan

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static TheBrain;
+using static TelraVan.TheBrain;
 using UnityEngine.UI;
 using TMPro;
 

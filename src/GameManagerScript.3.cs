@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using TMPro;
 using UnityEngine.UI;
-using static TheBrain;
+using static TelraVan.TheBrain;
 using LapinerTools.Steam.UI;
 using Rewired;
 

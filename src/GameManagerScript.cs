@@ -1,5 +1,5 @@
 using UnityEngine;
-using static TheBrain;
+using static TelraVan.TheBrain;
 using TMPro;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;

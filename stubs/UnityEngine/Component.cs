@@ -20,6 +20,9 @@ namespace UnityEngine
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();
+
+        /// <summary>Called when the object turns active, for components that get no OnEnable (a particle system plays on awake).</summary>
+        internal virtual void HierarchyActivated() { }
     }
 
     public class Behaviour : Component

@@ -143,7 +143,8 @@ namespace UnityEngine
             {
                 foreach (Component c in g.components.ToArray())
                 {
-                    if (!(c is Behaviour b) || c.destroyed) continue;
+                    if (c.destroyed) continue;
+                    if (!(c is Behaviour b)) { if (g.activeInHierarchy) c.HierarchyActivated(); continue; }
                     if (!g.activeInHierarchy) break;
                     CallAwake(b);
                     if (g.activeInHierarchy) CallEnable(b);

@@ -1,0 +1,99 @@
+// Typed commands, one a line, that play the game as a player would: frames, buttons, keys, the
+// mouse, pads, and `screen` to read what a player would see.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Rewired;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Commands
+    {
+        static Joystick lastPad;
+
+        /// <summary>Runs one command; false when the command ends the session.</summary>
+        public static bool Run(string line, TextWriter output)
+        {
+            string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            int Player(int i) => w.Length > i ? int.Parse(w[i]) - 1 : 0;
+            switch (w[0])
+            {
+                case "frames": Engine.Frames(int.Parse(w[1])); break;
+                case "seconds": Engine.Frames((int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.frameStep)); break;
+                case "press": ReInput.Host.Press(w[1], Player(2)); Engine.Frames(2); break;
+                case "hold": ReInput.Host.Hold(w[1], Player(2)); break;
+                case "release": ReInput.Host.Release(w[1], Player(2)); break;
+                case "axis": ReInput.Host.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), Player(3)); break;
+                case "key":
+                    KeyCode key = Enum.Parse<KeyCode>(w[1], true);
+                    Input.PressKey(key);
+                    Engine.Frame();
+                    Input.ReleaseKey(key);
+                    break;
+                case "mouse": Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0); break;
+                case "click": Click(w[1], output); break;
+                case "pad":
+                    if (w[1] == "plug") lastPad = Plug(w.Length > 2 ? w[2] : "other");
+                    else if (lastPad != null) { ReInput.Host.UnplugPad(lastPad); lastPad = null; }
+                    Engine.Frame();
+                    break;
+                case "screen": Screen(output); break;
+                case "quit": return false;
+                default: output.WriteLine("unknown command: " + w[0]); break;
+            }
+            return !Engine.QuitRequested;
+        }
+
+        static Joystick Plug(string kind)
+        {
+            switch (kind)
+            {
+                case "ds4": return ReInput.Host.PlugPad("Sony DualShock 4", "Sony DualShock 4");
+                case "xbox": return ReInput.Host.PlugPad("Xbox One Controller", "XInput Gamepad");
+                default: return ReInput.Host.PlugPad("Generic Gamepad", "Generic Gamepad");
+            }
+        }
+
+        /// <summary>Clicks the active object of that name: the pointer goes over it, presses and lets go.</summary>
+        static void Click(string name, TextWriter output)
+        {
+            GameObject go = Engine.AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy);
+            if (go == null) { output.WriteLine("no active object named " + name); return; }
+            Engine.SendToObject(go, "OnMouseOver");
+            Engine.SendToObject(go, "OnMouseDown");
+            Engine.SendToObject(go, "OnMouseUp");
+            Button button = go.GetComponent<Button>();
+            if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
+            Engine.Frames(2);
+        }
+
+        /// <summary>Prints the active scene, its visible texts, images that fill, active panels and the selection.</summary>
+        public static void Screen(TextWriter output)
+        {
+            output.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
+            foreach (GameObject go in Engine.AllObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (go.name.EndsWith("Panel") || go.name.EndsWith("Screen") || go.name.EndsWith("PanelGO") || go.name.EndsWith("ScreenGO") || go.name.EndsWith("UIScreen"))
+                    output.WriteLine("panel " + go.name);
+                TMP_Text tmp = go.GetComponent<TMP_Text>();
+                if (tmp != null && tmp.enabled && !string.IsNullOrEmpty(tmp.text)) output.WriteLine("text " + go.name + ": " + tmp.text);
+                Text text = go.GetComponent<Text>();
+                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine("text " + go.name + ": " + text.text);
+                Image image = go.GetComponent<Image>();
+                if (image != null && image.enabled && image.fillAmount < 1f) output.WriteLine("fill " + go.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            }
+            GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
+            output.WriteLine("selected " + (selected != null ? selected.name : "none"));
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// The engine's part at start-up: a fresh program, its data folder, the build settings and scene 0.
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static class Game
+    {
+        /// <summary>Starts the program afresh, as a player launching it, with its data under dataPath.</summary>
+        public static void Start(string dataPath)
+        {
+            Engine.Reset();
+            Directory.CreateDirectory(dataPath);
+            Application.persistentDataPath = dataPath;
+            PlayerPrefs.Reload();
+            Rewired.ReInput.Host.Reset();
+            SceneManager.BuildSettings.Clear();
+            SceneManager.BuildSettings[0] = SplashScene.Build;
+            SceneManager.BuildSettings[1] = StartMenuScene.Build;
+            SceneManager.LoadScene(0);
+        }
+    }
+}
