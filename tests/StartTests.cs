@@ -24,9 +24,9 @@ namespace Tests
             bool fadedOut = false;
             for (int i = 0; i < 400 && SceneManager.GetActiveScene().buildIndex == 0; i++)
             {
+                play.Do("frames 1");
                 fadedOut |= image.color.a <= 0f;
                 maxFill = Mathf.Max(maxFill, bar.fillAmount);
-                play.Do("frames 1");
             }
             Assert.True(fadedOut);
             Assert.Equal(1f, maxFill, 2);
