@@ -37,33 +37,62 @@ namespace Host
             return image;
         }
 
-        /// <summary>Fills a script's still-empty serialized art, sound and text references with blank objects.</summary>
-        public static T Blank<T>(T script) where T : Component
+        /// <summary>
+        /// Fills a script's still-empty serialized references as a scene would hold them: art and
+        /// sound as blank objects, engine objects and components as child objects named after the
+        /// field, serializable data classes and lists as new (the engine never leaves those null).
+        /// The game's own scripts are left for the builder to place.
+        /// </summary>
+        public static T Wire<T>(T script) where T : Component
         {
-            for (Type t = script.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            Fill(script, script.GetType(), script.transform, true);
+            return script;
+        }
+
+        static void Fill(object target, Type type, Transform owner, bool component)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.GetValue(script) is object value && !(value is UnityEngine.Object o && o == null)) continue;
-                    object blank = BlankOf(f.FieldType, f.Name, script.transform);
-                    if (blank != null) f.SetValue(script, blank);
+                    if (f.IsPublic ? f.IsNotSerialized : f.GetCustomAttribute<SerializeField>() == null) continue;
+                    object value = f.GetValue(target);
+                    if (value is UnityEngine.Object o ? o != null : value != null)
+                    {
+                        if (value.GetType().IsClass && value.GetType().Assembly == typeof(TelraVan.TheBrain).Assembly && !(value is UnityEngine.Object))
+                            Fill(value, value.GetType(), owner, false);
+                        continue;
+                    }
+                    object blank = BlankOf(f.FieldType, f.Name, owner);
+                    if (blank != null) f.SetValue(target, blank);
                 }
             }
-            return script;
         }
 
         static object BlankOf(Type type, string name, Transform owner)
         {
-            if (type == typeof(Sprite)) return new Sprite { name = name };
-            if (type == typeof(AudioClip)) return new AudioClip { name = name };
-            if (type == typeof(Font)) return new Font { name = name };
-            if (type == typeof(TMP_FontAsset)) return new TMP_FontAsset { name = name };
-            if (type == typeof(Material)) return new Material { name = name };
-            if (type == typeof(Texture2D)) return new Texture2D(1, 1, TextureFormat.RGBA32, false) { name = name };
-            if (type == typeof(Image)) return Image(name, owner);
-            if (type == typeof(TextMeshProUGUI) || type == typeof(TMP_Text)) return Text(name, owner);
-            if (type == typeof(Text)) return Obj<Text>(name, owner);
+            if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Font) || type == typeof(TMP_FontAsset)
+                || type == typeof(Material) || type == typeof(Texture2D) || type == typeof(UnityEngine.Audio.AudioMixer)
+                || type == typeof(UnityEngine.Audio.AudioMixerSnapshot) || type == typeof(UnityEngine.Audio.AudioMixerGroup))
+            {
+                UnityEngine.Object blank = (UnityEngine.Object)Activator.CreateInstance(type);
+                blank.name = name;
+                return blank;
+            }
+            if (type == typeof(GameObject)) return Obj(name, owner);
+            if (type == typeof(Transform)) return Obj(name, owner).transform;
+            if (type == typeof(TMP_Text)) type = typeof(TextMeshProUGUI);
+            if (type == typeof(Graphic)) type = typeof(Image);
+            if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract)
+                return Obj(name, owner).AddComponent(type);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsClass && !type.IsAbstract && type.Assembly == typeof(TelraVan.TheBrain).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(type)
+                && type.GetCustomAttribute<SerializableAttribute>() != null)
+            {
+                object data = Activator.CreateInstance(type);
+                Fill(data, type, owner, false);
+                return data;
+            }
             return null;
         }
     }

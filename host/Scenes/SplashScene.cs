@@ -10,6 +10,7 @@ namespace Host
     {
         public static void Build()
         {
+            PersistentObjects.Build();
             GameObject canvas = Host.Build.Obj("SplashCanvas");
             SplashScreenScript splash = Host.Build.Obj<SplashScreenScript>("SplashScreen", canvas.transform);
             splash.IsMainController = true;
