@@ -37,8 +37,9 @@ namespace Host
                     Engine.Frame();
                     Input.ReleaseKey(key);
                     break;
-                case "mouse": Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0); break;
+                case "mouse": MouseTo(new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0)); break;
                 case "click": Click(w[1], output); break;
+                case "drag": Drag(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), output); break;
                 case "pad":
                     if (w[1] == "plug") lastPad = Plug(w.Length > 2 ? w[2] : "other");
                     else if (lastPad != null) { ReInput.Host.UnplugPad(lastPad); lastPad = null; }
@@ -61,18 +62,40 @@ namespace Host
             }
         }
 
-        /// <summary>Clicks the active object of that name: the pointer goes over it, presses and lets go.</summary>
+        /// <summary>Moves the pointer: for one frame the mouse axes hold the move, as a real mouse's do.</summary>
+        static void MouseTo(Vector3 to)
+        {
+            Input.SetAxis("MouseAxis1", to.x - Input.mousePosition.x);
+            Input.SetAxis("MouseAxis2", to.y - Input.mousePosition.y);
+            Input.mousePosition = to;
+            Engine.Frame();
+            Input.SetAxis("MouseAxis1", 0f);
+            Input.SetAxis("MouseAxis2", 0f);
+        }
+
+        /// <summary>Clicks the active object of that name: the pointer goes over it, rests, presses and lets go.</summary>
         static void Click(string name, TextWriter output)
         {
             GameObject go = Engine.AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy);
             if (go == null) { output.WriteLine("no active object named " + name); return; }
             Engine.SendToObject(go, "OnMouseOver");
+            Engine.Frames(10); // the pointer rests on it a moment before the press, as a player's does
             Engine.SendToObject(go, "OnMouseDown");
             Engine.SendToObject(go, "OnMouseUp");
             Button button = go.GetComponent<Button>();
             if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
             Toggle toggle = go.GetComponent<Toggle>();
             if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
+            Engine.Frames(2);
+        }
+
+        /// <summary>The pointer drags the active slider of that name to the value.</summary>
+        static void Drag(string name, float value, TextWriter output)
+        {
+            Slider slider = Engine.AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy)?.GetComponent<Slider>();
+            if (slider == null) { output.WriteLine("no active slider named " + name); return; }
+            Engine.SendToObject(slider.gameObject, "OnMouseOver");
+            if (slider.interactable) slider.value = value;
             Engine.Frames(2);
         }
 

@@ -18,6 +18,9 @@ namespace Host
             SceneManager.BuildSettings.Clear();
             SceneManager.BuildSettings[0] = SplashScene.Build;
             SceneManager.BuildSettings[1] = StartMenuScene.Build;
+            SceneManager.BuildSettings[2] = LevelScene.ProtectMother;
+            SceneManager.BuildSettings[3] = LevelScene.Survival;
+            SceneManager.BuildSettings[4] = LevelScene.ToTheDeath;
             SceneManager.LoadScene(0);
         }
     }

@@ -132,6 +132,10 @@ namespace TelraVan
                     if (CheckEnemyAvailable() && startPressDetected)
                         LaunchEnemy();
                 }
+                else
+                {
+                    yield return null;
+                }
             }
             RunningGameModeCoroutine = false;
         }
@@ -161,6 +165,10 @@ namespace TelraVan
                     if (CheckEnemyAvailable() && startPressDetected)
                         LaunchEnemy();
                 }
+                else
+                {
+                    yield return null;
+                }
             }
             RunningGameModeCoroutine = false;
         }
@@ -188,6 +196,10 @@ namespace TelraVan
 
                     if (CheckEnemyAvailable() && startPressDetected)
                         LaunchEnemy();
+                }
+                else
+                {
+                    yield return null;
                 }
             }
             RunningGameModeCoroutine = false;

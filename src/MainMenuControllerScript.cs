@@ -803,10 +803,10 @@ namespace TelraVan
 
             for (int i = 0; i < LongTermMemory.longTermMemory._currentLastSavedGameData.HighestSaveNumber + 1; i++)
             {
-                if (File.Exists(Application.persistentDataPath + "/TFAT" + i + ".dat"))
+                if (File.Exists(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan" + i + ".dat"))
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
-                    FileStream fileStream = File.Open(Application.persistentDataPath + "/TFAT" + i + ".dat", FileMode.Open);
+                    FileStream fileStream = File.Open(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan" + i + ".dat", FileMode.Open);
                     SaveGameData saveGameData = (SaveGameData)binaryFormatter.Deserialize(fileStream);
 
                     fileStream.Close();

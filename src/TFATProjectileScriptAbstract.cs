@@ -6,8 +6,9 @@ namespace TelraVan
     /// A player's pooled shot. PlayerShip places it and activates it; from there it flies along
     /// its own up direction, homers turn toward HomersTargetTrans, and on contact it damages the
     /// enemy, boss gun or boss centre it touches for the player whose pool it came from. The pool
-    /// it sits in also gives its weapon kind: through shots fly on, rebound shots bounce away from
-    /// what they hit, bomb shots and mines burst, and every other shot goes back to its pool.
+    /// it sits in also gives its weapon kind: through shots, big bombs and bomb enders fly on,
+    /// rebound shots bounce away from what they hit, bomb shots and mines burst, and every other
+    /// shot goes back to its pool.
     /// </summary>
     public abstract class TFATProjectileScriptAbstract : MonoBehaviour
     {
@@ -167,7 +168,7 @@ namespace TelraVan
             TheBrain brain = TheBrain.control;
 
             if (pool == brain.Player2ProjPool || pool == brain.P2HomersPool || pool == brain.P2ThroughShotPool || pool == brain.P2BombshotPool
-                || pool == brain.P2MultiShotPool || pool == brain.P2MinePool || pool == brain.Player2ReboundProjPool)
+                || pool == brain.P2MultiShotPool || pool == brain.P2MinePool || pool == brain.Player2ReboundProjPool || pool == brain.P2BigBombPool || pool == brain.P2BombEnderPool)
             {
                 player = 2;
             }
@@ -176,7 +177,8 @@ namespace TelraVan
                 player = 1;
             }
 
-            if (pool == brain.P1ThroughShotPool || pool == brain.P2ThroughShotPool)
+            if (pool == brain.P1ThroughShotPool || pool == brain.P2ThroughShotPool
+                || pool == brain.P1BigBombPool || pool == brain.P2BigBombPool || pool == brain.P1BombEnderPool || pool == brain.P2BombEnderPool)
             {
                 shotType = TheBrain.ShootType.ThroughShot;
             }

@@ -291,12 +291,13 @@ namespace UnityEngine
 
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
-            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+            for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object value = f.GetValue(c);
                     if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
+                    else if (value is Events.UnityEvent e) f.SetValue(c, e.CopyFor(x => x is Object xo && map.TryGetValue(xo, out Object m) ? m : x));
                     else if (value is IList list && !(value is Array) && f.FieldType.IsGenericType)
                     {
                         IList copy = (IList)Activator.CreateInstance(f.FieldType);
