@@ -28,6 +28,22 @@ namespace Tests
             return output.ToString();
         }
 
+        /// <summary>From the start to the start menu, choosing the first flag on a first run.</summary>
+        public Play ToStartMenu()
+        {
+            Do("frames 600");
+            if (Find<TelraVan.BasicMenuScript>().LanguageScreen.activeSelf) Do("press Select", "frames 30");
+            return this;
+        }
+
+        /// <summary>From the start menu: Play, the first ship and mode, Ready, the level, and Select to start.</summary>
+        public Play ToMatch()
+        {
+            ToStartMenu();
+            Do("press Select", "frames 60", "click P1ReadyButton", "seconds 8", "press Select", "seconds 1");
+            return this;
+        }
+
         public T Find<T>(string name = null) where T : Component
         {
             foreach (GameObject go in Engine.AllObjects())

@@ -91,5 +91,23 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.False(brain.PauseMenuUIScreen.activeSelf);
         }
+    
+        [Fact]
+        public void ScoreGoesToEachPlayerOnlyInToTheDeathAndShows()
+        {
+            new Play().ToMatch();
+            TheBrain brain = TheBrain.control;
+            GameManagerScript match = brain.CurrentGameManager;
+            int score = match.CurrentScore;
+            brain.AddScore(false, 10);
+            brain.AddScore(true, 5);
+            Assert.Equal(score + 15, match.CurrentScore);
+            Assert.EndsWith((score + 15).ToString(), brain.CentralScoreTMP.text);
+
+            brain.CurrentGameMode = TheBrain.GameMode.ToTheDeath;
+            brain.AddScore(true, 7);
+            Assert.Equal(score + 15, match.CurrentScore);
+            Assert.Equal(7, match.CurrentScoreP2);
+        }
     }
 }
