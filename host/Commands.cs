@@ -23,14 +23,15 @@ namespace Host
             string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0 || w[0].StartsWith("#")) return true;
             int Player(int i) => w.Length > i ? int.Parse(w[i]) - 1 : 0;
+            Controller From(int i) => w.Length > i && w[i] == "pad" ? lastPad : null; // a trailing "pad": from the last pad plugged in
             switch (w[0])
             {
                 case "frames": Engine.Frames(int.Parse(w[1])); break;
                 case "seconds": Engine.Frames((int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.frameStep)); break;
-                case "press": ReInput.Host.Press(w[1], Player(2)); Engine.Frames(2); break;
-                case "hold": ReInput.Host.Hold(w[1], Player(2)); break;
-                case "release": ReInput.Host.Release(w[1], Player(2)); break;
-                case "axis": ReInput.Host.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), Player(3)); break;
+                case "press": ReInput.Host.Press(w[1], Player(2), From(3)); Engine.Frames(2); break;
+                case "hold": ReInput.Host.Hold(w[1], Player(2), From(3)); break;
+                case "release": ReInput.Host.Release(w[1], Player(2), From(3)); break;
+                case "axis": ReInput.Host.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), Player(3), From(4)); break;
                 case "key":
                     KeyCode key = Enum.Parse<KeyCode>(w[1], true);
                     Input.PressKey(key);

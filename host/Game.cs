@@ -11,6 +11,7 @@ namespace Host
         public static void Start(string dataPath)
         {
             Engine.Reset();
+            Input.Reset();
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = dataPath;
             PlayerPrefs.Reload();

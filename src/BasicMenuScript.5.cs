@@ -172,7 +172,7 @@ namespace TelraVan
                             _count++;
                         }
                     }
-                    if (_count > TheBrain.control._dataToSave.AchievementCompletedList.Count)
+                    if (_count >= TheBrain.control._dataToSave.AchievementCompletedList.Count - 1)
                     {
                         TheBrain.control.UnlockSteamAchievement(TheBrain.control.AchievementInfoList[22].AchievementID);
                     }
@@ -192,8 +192,8 @@ namespace TelraVan
                     }
                 }
 
-                // The local total here includes the platinum slot itself.
-                if (_count >= TheBrain.control._dataToSave.AchievementCompletedList.Count)
+                // The platinum slot itself is still false here, so every other entry must be done.
+                if (_count >= TheBrain.control._dataToSave.AchievementCompletedList.Count - 1)
                 {
                     // Setting the flag before the message keeps this branch from running twice for
                     // the same platinum.

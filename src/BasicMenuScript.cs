@@ -387,7 +387,7 @@ namespace TelraVan
         void CheckAllSteamAchievements()
         {
             //CHECK ALL THE SHIPS UNLOCK ACHIEVEMNTS
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < 10; i++)
             {
                 CheckIfSaveHasShipUnlockedAndAchievementShouldBeUnlocked(i);
             }

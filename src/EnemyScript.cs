@@ -230,7 +230,7 @@ namespace TelraVan
                     //Escaped?
                     if (CanEscape)
                     {
-                        if (control.CurrentGameMode == GameMode.Survival)
+                        if (control.CurrentGameMode == GameMode.ProtectMother)
                         {
                             control.CurrentGameManager.IncrementEscapedCount(false);
                         }
@@ -2009,6 +2009,8 @@ namespace TelraVan
                 // either player's kill targets.
                 if (!WasDestroyedByOtherEnemy)
                 {
+                    control.CurrentGameManager.IncrementComboCounter(PlayerWhoKilled == 1 ? false : true);
+
                     if (IsAstroid)
                     {
                         if (control.CurrentGameManager.LookingForAstroids)
@@ -2210,10 +2212,10 @@ namespace TelraVan
                 }
                 else if (collision.gameObject.tag == "P1Mother")
                 {
-                    // In Survival the P1Mother tag maps to the central mothership. In ToTheDeath
-                    // it maps to P1's own mothership. Other modes deal no damage but still destroy
-                    // the enemy.
-                    if (control.CurrentGameMode == GameMode.Survival)
+                    // In ProtectMother the P1Mother tag maps to the central mothership. In
+                    // ToTheDeath it maps to P1's own mothership. Other modes deal no damage but
+                    // still destroy the enemy.
+                    if (control.CurrentGameMode == GameMode.ProtectMother)
                     {
                         // Mothership damage is DamageToCause × MotherDamageFactor. Example: 1 × 5
                         // = 5.

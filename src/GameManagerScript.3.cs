@@ -383,8 +383,8 @@ namespace TelraVan
                 }
 
 
-                control.P1ScoreTMP.text = "P1 " + control.CurrentLanguageStringHolder.Score + CurrentScore;
-                control.P2ScoreTMP.text = "P2 " + control.CurrentLanguageStringHolder.Score + CurrentScoreP2;
+                control.P1ScoreTMP.text = "P1 " + control.CurrentLanguageStringHolder.Score + ": " + CurrentScore;
+                control.P2ScoreTMP.text = "P2 " + control.CurrentLanguageStringHolder.Score + ": " + CurrentScoreP2;
             }
             
 

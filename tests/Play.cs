@@ -1,5 +1,6 @@
 // Starts the game from its start in a fresh data folder and plays it through host's commands.
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 
@@ -42,6 +43,20 @@ namespace Tests
             ToStartMenu();
             Do("press Select", "frames 60", "click P1ReadyButton", "seconds 8", "press Select", "seconds 1");
             return this;
+        }
+
+        /// <summary>A tap of a menu stick: pushed for one frame, then let go long enough for the menu to take the next.</summary>
+        public static string[] Nudge(string axis, int way, int player = 1) =>
+            new[] { $"axis {axis} {way} {player}", "frames 1", $"axis {axis} 0 {player}", "frames 25" };
+
+        /// <summary>A player's shot from that pool, as the ship launches it, where it hits.</summary>
+        public GameObject FireAt(Transform pool, Vector3 at)
+        {
+            GameObject shot = pool.Cast<Transform>().First(s => !s.gameObject.activeSelf).gameObject;
+            shot.transform.position = at;
+            shot.SetActive(true);
+            Do("frames 2");
+            return shot;
         }
 
         public T Find<T>(string name = null) where T : Component

@@ -7,15 +7,6 @@ namespace Tests
 {
     public class ShotTests
     {
-        static GameObject FireAt(Play play, Transform pool, Vector3 at)
-        {
-            GameObject shot = pool.Cast<Transform>().First(s => !s.gameObject.activeSelf).gameObject;
-            shot.transform.position = at;
-            shot.SetActive(true);
-            play.Do("frames 2");
-            return shot;
-        }
-
         static EnemyScript VisibleEnemy(Play play, Transform pool)
         {
             for (int i = 0; i < 1200; i++)
@@ -37,7 +28,7 @@ namespace Tests
             TheBrain brain = TheBrain.control;
             EnemyScript enemy = VisibleEnemy(play, brain.EnemyPool1);
             int score = brain.CurrentGameManager.CurrentScore;
-            GameObject shot = FireAt(play, player == 1 ? brain.PlayerProjPool : brain.Player2ProjPool, enemy.MovementTransform.position);
+            GameObject shot = play.FireAt(player == 1 ? brain.PlayerProjPool : brain.Player2ProjPool, enemy.MovementTransform.position);
             Assert.False(shot.activeSelf);
             Assert.False(enemy.gameObject.activeSelf);
             Assert.Equal(player, enemy.PlayerWhoKilled);
@@ -64,7 +55,7 @@ namespace Tests
             ComboGroupHolderScript group = LaunchGroup(play);
             int drops = ActiveDrops();
             foreach (EnemyScript member in group.EnemyScriptsList.ToList())
-                FireAt(play, brain.PlayerProjPool, member.MovementTransform.position);
+                play.FireAt(brain.PlayerProjPool, member.MovementTransform.position);
             play.Do("frames 2");
             Assert.False(group.gameObject.activeSelf);
             Assert.Equal(drops + 1, ActiveDrops());
@@ -74,7 +65,7 @@ namespace Tests
             var order = group.EnemyScriptsList.ToList();
             (order[0], order[1]) = (order[1], order[0]);
             foreach (EnemyScript member in order)
-                FireAt(play, brain.PlayerProjPool, member.MovementTransform.position);
+                play.FireAt(brain.PlayerProjPool, member.MovementTransform.position);
             play.Do("frames 2");
             Assert.False(group.StillGreen);
             Assert.Equal(drops, ActiveDrops());

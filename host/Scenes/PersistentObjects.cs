@@ -218,7 +218,6 @@ namespace Host
             source.clip = new AudioClip(clip, length);
             source.loop = loop;
             source.volume = volume;
-            holder.AddComponent<PlayOnAwake>();
             return source;
         }
 
@@ -376,8 +375,10 @@ namespace Host
             }
             Holder("TopHolder", 18, i => new Vector2(-8.5f + i, 6.5f));
             Holder("BottomHolder", 18, i => new Vector2(-8.5f + i, -6.5f));
-            Holder("LeftHolder", 8, i => new Vector2(-10.5f, -3.5f + i));
-            Holder("RightHolder", 8, i => new Vector2(10.5f, -3.5f + i));
+            // Top down: outside Survival GameManagerScript leaves out the last three, the low points
+            // beside the motherships.
+            Holder("LeftHolder", 8, i => new Vector2(-10.5f, 3.5f - i));
+            Holder("RightHolder", 8, i => new Vector2(10.5f, 3.5f - i));
             brain.TopEndP1MotherCount = 9;
             brain.BottomEndP2MotherCount = 9;
 
@@ -396,19 +397,39 @@ namespace Host
                 MothershipScript script = mother.AddComponent<MothershipScript>();
                 script.IsCoop = owner == "P2";
                 typeof(TheBrain).GetField(owner == "Central" ? "CentralMothership" : owner + "Mothership").SetValue(brain, script);
+                // The hull enemies crash into (EnemyScript): "P1Mother" for the central and P1
+                // motherships, "P2Mother" for P2's.
                 Place(owner + "MothershipCraftGO", mother.transform, false);
+                mother.tag = owner == "P2" ? "P2Mother" : "P1Mother";
+                BoxCollider2D hull = mother.AddComponent<BoxCollider2D>();
+                hull.size = new Vector2(owner == "Central" ? 8f : 4.4f, 1f);
+                hull.isTrigger = true;
                 Host.Build.Wire(script);
+                mother.AddComponent<MothershipClip>();
             }
         }
     }
 
     /// <summary>
-    /// The engine's play-on-awake: the object's audio source starts its clip whenever the object
-    /// is enabled.
+    /// The mothership's animation: using a combo crate plays its release, whose event drops the
+    /// crate's pickups (ReleaseLeftTrans, ReleaseMidTrans, ReleaseRightTrans), and takes the trigger.
     /// </summary>
-    public class PlayOnAwake : MonoBehaviour
+    public class MothershipClip : MonoBehaviour
     {
-        void OnEnable() => GetComponent<AudioSource>().Play();
+        void Update()
+        {
+            MothershipScript mother = GetComponent<MothershipScript>();
+            if (Take(mother.ThisAnimator, "LeftUseTrig")) mother.ReleaseLeftTrans();
+            if (Take(mother.ThisAnimator, "MidUseTrig")) mother.ReleaseMidTrans();
+            if (Take(mother.ThisAnimator, "RightUseTrig")) mother.ReleaseRightTrans();
+        }
+
+        static bool Take(Animator animator, string trigger)
+        {
+            if (!animator.triggers.Contains(trigger)) return false;
+            animator.ResetTrigger(trigger);
+            return true;
+        }
     }
 
     /// <summary>

@@ -53,10 +53,13 @@ namespace UnityEngine
             lastTrigger = name;
         }
 
+        /// <summary>Clears a trigger that is set, as the engine does when a transition takes it.</summary>
+        public void ResetTrigger(string name) => Own().setTriggers.Remove(name);
+
         /// <summary>Host-facing: the trigger set last, or null.</summary>
         public string lastTrigger { get; private set; }
 
-        /// <summary>Host-facing: every trigger set so far (nothing consumes them: no state machine runs).</summary>
+        /// <summary>Host-facing: every trigger set and not reset (no state machine runs to take them).</summary>
         public IReadOnlyCollection<string> triggers => Own().setTriggers;
 
         /// <summary>Plays a state from a point in its cycle (normalized time: 0 start, 1 end).</summary>

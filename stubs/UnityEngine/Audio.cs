@@ -32,6 +32,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
+        public bool playOnAwake { get; set; } = true;
 
         float Elapsed => startOffset + (float)(Time.timeAsDouble - startedAt);
 
@@ -92,6 +93,11 @@ namespace UnityEngine
         }
 
         // The engine's disable message: a source switched off (or on an object deactivated) stops.
+        void OnEnable()
+        {
+            if (playOnAwake && clip != null) Play();
+        }
+
         void OnDisable() => Stop();
     }
 }

@@ -39,6 +39,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             QuitRequested = false;
             Exceptions.Clear();
+            Random.InitState(0);
         }
 
         internal static void Register(GameObject go)
