@@ -100,9 +100,5 @@ namespace UnityEngine
         }
 
         public void CancelInvoke() => invokes.Clear();
-
-        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-
-        public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         public static Action<string> Sink = Console.WriteLine;
 
         public static void Log(object message) => Sink(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Sink("Warning: " + message);
         public static void LogError(object message) => Sink("Error: " + message);
     }
 }

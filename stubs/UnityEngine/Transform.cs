@@ -88,12 +88,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public Transform Find(string childName)
-        {
-            foreach (Transform child in children) if (child.name == childName) return child;
-            return null;
-        }
-
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
 
         internal void TakeOver(Transform old)
