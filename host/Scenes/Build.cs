@@ -55,7 +55,7 @@ namespace Host
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsPublic ? f.IsNotSerialized : f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.IsPublic ? f.GetCustomAttribute<NonSerializedAttribute>() != null : f.GetCustomAttribute<SerializeField>() == null) continue;
                     object value = f.GetValue(target);
                     if (value is UnityEngine.Object o ? o != null : value != null)
                     {

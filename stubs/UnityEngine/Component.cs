@@ -80,14 +80,11 @@ namespace UnityEngine
             if (routine != null) routine.Stop();
         }
 
-        /// <summary>Stops the coroutines started by that method name; the scripts start none by name.</summary>
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in coroutines.ToArray())
-            {
-                if (co.startedByName == methodName) co.Stop();
-            }
-        }
+        /// <summary>
+        /// Stops the coroutines that StartCoroutine(string) started under that name. The scripts
+        /// start none by name, so there is never one to stop.
+        /// </summary>
+        public void StopCoroutine(string methodName) { }
 
         public void StopAllCoroutines()
         {

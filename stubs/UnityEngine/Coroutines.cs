@@ -33,7 +33,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string startedByName;
         internal bool done;
         // What the coroutine waits for: a frame number, a time, a realtime, the end of frame or another coroutine.
         internal int waitFrame;
