@@ -38,6 +38,20 @@ namespace Host
         }
 
         /// <summary>
+        /// A new object for a field of that engine type, named after the field: the object itself,
+        /// its transform, or the component on it (a text for TMP_Text, an image for Graphic).
+        /// </summary>
+        public static object ObjectFor(Type type, string name, Transform parent, bool active = true)
+        {
+            if (type == typeof(GameObject)) return Obj(name, parent, active);
+            if (type == typeof(Transform)) return Obj(name, parent, active).transform;
+            if (type == typeof(TMP_Text)) type = typeof(TextMeshProUGUI);
+            if (type == typeof(Graphic)) type = typeof(Image);
+            if (type == typeof(Image)) return Image(name, parent, active);
+            return Obj(name, parent, active).AddComponent(type);
+        }
+
+        /// <summary>
         /// Fills a script's still-empty serialized references as a scene would hold them: art and
         /// sound as blank objects, engine objects and components as child objects named after the
         /// field, serializable data classes and lists as new (the engine never leaves those null).
@@ -45,11 +59,11 @@ namespace Host
         /// </summary>
         public static T Wire<T>(T script) where T : Component
         {
-            Fill(script, script.GetType(), script.transform, true);
+            Fill(script, script.GetType(), script.transform);
             return script;
         }
 
-        static void Fill(object target, Type type, Transform owner, bool component)
+        static void Fill(object target, Type type, Transform owner)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
@@ -60,7 +74,7 @@ namespace Host
                     if (value is UnityEngine.Object o ? o != null : value != null)
                     {
                         if (value.GetType().IsClass && value.GetType().Assembly == typeof(TelraVan.TheBrain).Assembly && !(value is UnityEngine.Object))
-                            Fill(value, value.GetType(), owner, false);
+                            Fill(value, value.GetType(), owner);
                         continue;
                     }
                     object blank = BlankOf(f.FieldType, f.Name, owner);
@@ -79,18 +93,14 @@ namespace Host
                 blank.name = name;
                 return blank;
             }
-            if (type == typeof(GameObject)) return Obj(name, owner);
-            if (type == typeof(Transform)) return Obj(name, owner).transform;
-            if (type == typeof(TMP_Text)) type = typeof(TextMeshProUGUI);
-            if (type == typeof(Graphic)) type = typeof(Image);
-            if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract)
-                return Obj(name, owner).AddComponent(type);
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract)
+                return ObjectFor(type, name, owner);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (type.IsClass && !type.IsAbstract && type.Assembly == typeof(TelraVan.TheBrain).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(type)
                 && type.GetCustomAttribute<SerializableAttribute>() != null)
             {
                 object data = Activator.CreateInstance(type);
-                Fill(data, type, owner, false);
+                Fill(data, type, owner);
                 return data;
             }
             return null;

@@ -25,10 +25,10 @@ namespace Host
         public static void Build()
         {
             Transform world = Host.Build.Obj<WorldObjectsScript>("WorldObjects").transform;
-            Host.Build.Obj<PoolScript>("Pools");
+            Transform pools = Host.Build.Obj<PoolScript>("Pools").transform;
             ControlTypeDetectScript controls = Host.Build.Obj<ControlTypeDetectScript>("ControlTypeDetect");
             brain = Host.Build.Obj<TheBrain>("TheBrain");
-            Pools.Build(brain);
+            Pools.Build(brain, pools, world, controls);
             SceneValues();
             Languages();
             Sounds();
@@ -68,12 +68,7 @@ namespace Host
         static object Place(string field, Transform parent, bool active = true)
         {
             FieldInfo f = typeof(TheBrain).GetField(field);
-            object made;
-            if (f.FieldType == typeof(GameObject)) made = Host.Build.Obj(field, parent, active);
-            else if (f.FieldType == typeof(Transform)) made = Host.Build.Obj(field, parent, active).transform;
-            else if (f.FieldType == typeof(TextMeshProUGUI)) made = Host.Build.Text(field, parent, "", active);
-            else if (f.FieldType == typeof(Image)) made = Host.Build.Image(field, parent, active);
-            else made = Host.Build.Obj(field, parent, active).AddComponent(f.FieldType);
+            object made = Host.Build.ObjectFor(f.FieldType, field, parent, active);
             f.SetValue(brain, made);
             return made;
         }

@@ -1,6 +1,5 @@
 // The pools TheBrain holds and the two ship selectors, built once in scene 0 under the persistent
-// PoolScript and WorldObjectsScript objects (under TheBrain's own while those are not built yet),
-// so they outlive every scene load: enemies, asteroids, mother punishers, shots, drops,
+// PoolScript and WorldObjectsScript objects, so they outlive every scene load: enemies, asteroids, mother punishers, shots, drops,
 // explosions, the boss, and ships 0-9 for each player. A pool is an object whose children are its
 // pooled objects, all inactive until the scripts take them.
 using System;
@@ -10,7 +9,6 @@ using TelraVan;
 using UnityEngine;
 using static Host.Build;
 using static TelraVan.TheBrain;
-using Object = UnityEngine.Object;
 
 namespace Host
 {
@@ -19,21 +17,13 @@ namespace Host
         // Pooled objects wait here, out of the camera's view.
         static readonly Vector3 Parked = new Vector3(0f, 100f, 0f);
 
-        public static void Build(TheBrain brain)
+        public static void Build(TheBrain brain, Transform poolsRoot, Transform worldRoot, ControlTypeDetectScript detect)
         {
-            PoolScript poolScript = Object.FindObjectOfType<PoolScript>();
-            WorldObjectsScript worldObjects = Object.FindObjectOfType<WorldObjectsScript>();
-            Transform poolsRoot = poolScript != null ? poolScript.transform : brain.transform;
-            Transform worldRoot = worldObjects != null ? worldObjects.transform : brain.transform;
-
-            // TheBrain's Transform fields by name; a blank the wiring left is taken over and moved.
+            // A TheBrain Transform field by name, set to a new object placed under parent.
             Transform Field(string field, Transform parent, Vector3 position)
             {
                 FieldInfo f = typeof(TheBrain).GetField(field);
-                Transform t = f.GetValue(brain) as Transform;
-                if (t == null) t = Obj(field).transform;
-                t.name = field;
-                t.SetParent(parent, false);
+                Transform t = Obj(field, parent).transform;
                 t.localPosition = position;
                 f.SetValue(brain, t);
                 return t;
@@ -53,7 +43,7 @@ namespace Host
             BuildDrops(brain, Holder("DropPoolsParentHolder"), Pool);
             BuildExplosions(Obj("ExplodePoolsParentHolder", poolsRoot).transform, Pool);
             BuildBoss(brain, Field, worldRoot);
-            BuildShips(brain, worldRoot);
+            BuildShips(brain, worldRoot, detect);
         }
 
         // ---- enemies ----
@@ -424,7 +414,7 @@ namespace Host
 
         // ---- ships ----
 
-        static void BuildShips(TheBrain brain, Transform worldRoot)
+        static void BuildShips(TheBrain brain, Transform worldRoot, ControlTypeDetectScript detect)
         {
             brain.P1ShipSelector = Selector("PlayerPool", "P1ShipSelector", false, worldRoot);
             brain.P2ShipSelector = Selector("CoopPlayerPool", "P2ShipSelector", true, worldRoot);
@@ -446,14 +436,10 @@ namespace Host
             brain.MaxFireRate = Best(s => Math.Abs(s.NextShotTimerMax - 1f));
             brain.MaxWeaponTime = Best(s => s.UsingPowerUpGunTimerMax);
 
-            ControlTypeDetectScript detect = Object.FindObjectOfType<ControlTypeDetectScript>();
-            if (detect != null)
-            {
-                detect.PlayerPool = brain.P1ShipSelector.PoolTransform;
-                detect.CoopPlayerPool = brain.P2ShipSelector.PoolTransform;
-                detect.Player1SSTransform = brain.P1ShipSelector.transform;
-                detect.Player2SSTransform = brain.P2ShipSelector.transform;
-            }
+            detect.PlayerPool = brain.P1ShipSelector.PoolTransform;
+            detect.CoopPlayerPool = brain.P2ShipSelector.PoolTransform;
+            detect.Player1SSTransform = brain.P1ShipSelector.transform;
+            detect.Player2SSTransform = brain.P2ShipSelector.transform;
         }
 
         /// <summary>A player's ship selector (the pool's first child) with ships 0-9 under it.</summary>

@@ -13,7 +13,7 @@ namespace Host
 {
     public static class StartMenuScene
     {
-        static readonly string[] Languages = { "English", "Spanish", "French", "German", "Italian", "Portuguese", "Mandarin", "Korean", "Russian", "Japanese" };
+        static readonly string[] Languages = Enum.GetNames(typeof(TheBrain.LanguageTypeEnglish));
         static BasicMenuScript menu;
 
         public static void Build()
@@ -518,9 +518,7 @@ namespace Host
             {
                 string name = entry.TrimStart('!');
                 FieldInfo field = script.GetType().GetField(name);
-                GameObject go = Host.Build.Obj(name, parent, entry[0] != '!');
-                Type type = field.FieldType == typeof(TMP_Text) ? typeof(TextMeshProUGUI) : field.FieldType;
-                field.SetValue(script, type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.AddComponent(type));
+                field.SetValue(script, Host.Build.ObjectFor(field.FieldType, name, parent, entry[0] != '!'));
             }
         }
 

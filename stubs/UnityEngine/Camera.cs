@@ -59,14 +59,23 @@ namespace UnityEngine
             set => aspectSet = value;
         }
 
+        // The view's half sizes in world units and its rectangle in screen pixels.
+        void View(out float halfW, out float halfH, out float px, out float py, out float pw, out float ph)
+        {
+            halfH = orthographicSize;
+            halfW = orthographicSize * aspect;
+            Rect r = rect;
+            px = r.x * Screen.width;
+            py = r.y * Screen.height;
+            pw = r.width * Screen.width;
+            ph = r.height * Screen.height;
+        }
+
         /// <summary>Pixels from the screen's bottom left; z is the distance in front of the camera.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float halfH = orthographicSize, halfW = orthographicSize * aspect;
-            Rect r = rect;
-            float px = r.x * Screen.width, py = r.y * Screen.height;
-            float pw = r.width * Screen.width, ph = r.height * Screen.height;
+            View(out float halfW, out float halfH, out float px, out float py, out float pw, out float ph);
             return new Vector3(
                 px + (position.x - c.x + halfW) / (2f * halfW) * pw,
                 py + (position.y - c.y + halfH) / (2f * halfH) * ph,
@@ -77,10 +86,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float halfH = orthographicSize, halfW = orthographicSize * aspect;
-            Rect r = rect;
-            float px = r.x * Screen.width, py = r.y * Screen.height;
-            float pw = r.width * Screen.width, ph = r.height * Screen.height;
+            View(out float halfW, out float halfH, out float px, out float py, out float pw, out float ph);
             return new Vector3(
                 c.x - halfW + (pw > 0f ? (position.x - px) / pw : 0f) * 2f * halfW,
                 c.y - halfH + (ph > 0f ? (position.y - py) / ph : 0f) * 2f * halfH,

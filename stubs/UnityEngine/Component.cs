@@ -94,6 +94,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             invokes.Add((methodName, Time.timeAsDouble + time));
+            Engine.Invoked(this);
         }
 
         public void CancelInvoke() => invokes.Clear();

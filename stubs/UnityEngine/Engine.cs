@@ -13,6 +13,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         static readonly List<Coroutine> running = new List<Coroutine>();
+        static readonly List<MonoBehaviour> invoking = new List<MonoBehaviour>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static List<Component> sleeping;
         static int buildingScene = -1;
@@ -33,6 +34,7 @@ namespace UnityEngine
             objects.Clear();
             destroys.Clear();
             running.Clear();
+            invoking.Clear();
             SceneManager.loading.Clear();
             Time.timeD = Time.unscaledTimeD = fixedTime = 0;
             Time.frameCount = 0;
@@ -452,21 +454,25 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            foreach (GameObject go in objects.ToArray())
+            invoking.RemoveAll(mb => mb.destroyed || mb.invokes.Count == 0);
+            foreach (MonoBehaviour mb in invoking.ToArray())
             {
-                foreach (Component c in go.components.ToArray())
+                foreach (var call in mb.invokes.ToArray())
                 {
-                    if (!(c is MonoBehaviour mb) || mb.invokes.Count == 0 || c.destroyed) continue;
-                    foreach (var call in mb.invokes.ToArray())
-                    {
-                        if (call.at > Time.timeD + 1e-9) continue;
-                        mb.invokes.Remove(call);
-                        MethodInfo m = Message(mb.GetType(), call.method);
-                        if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + call.method + " couldn't be called."); continue; }
-                        Send(mb, call.method);
-                    }
+                    if (call.at > Time.timeD + 1e-9 || mb.destroyed) continue;
+                    mb.invokes.Remove(call);
+                    MethodInfo m = Message(mb.GetType(), call.method);
+                    if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + call.method + " couldn't be called."); continue; }
+                    Send(mb, call.method);
                 }
             }
         }
+
+        /// <summary>Notes a script with a pending Invoke, so the frame looks only at those.</summary>
+        internal static void Invoked(MonoBehaviour mb)
+        {
+            if (!invoking.Contains(mb)) invoking.Add(mb);
+        }
+
     }
 }
