@@ -48,8 +48,19 @@ namespace UnityEngine.EventSystems
         GameObject selected;
         bool selecting;
 
+        // The enabled event systems on active objects, in the order they were enabled.
+        static readonly List<EventSystem> enabledSystems = new List<EventSystem>();
+
         /// <summary>The first enabled event system on an active object.</summary>
-        public static EventSystem current => FindObjectOfType<EventSystem>();
+        public static EventSystem current => enabledSystems.Find(system => system);
+
+        void OnEnable()
+        {
+            enabledSystems.RemoveAll(system => !system);
+            enabledSystems.Add(this);
+        }
+
+        void OnDisable() => enabledSystems.Remove(this);
 
         public GameObject currentSelectedGameObject => selected;
 
