@@ -16,6 +16,15 @@ namespace Host
     public static class Commands
     {
         static Joystick lastPad;
+        static int soundsShown, urlsShown; // how many of the sounds started and addresses opened `screen` has printed
+
+        /// <summary>A fresh program: no pad plugged in, nothing heard or opened yet.</summary>
+        public static void Reset()
+        {
+            lastPad = null;
+            soundsShown = AudioSource.Played.Count;
+            urlsShown = Application.OpenedURLs.Count;
+        }
 
         /// <summary>Runs one command; false when the command ends the session.</summary>
         public static bool Run(string line, TextWriter output)
@@ -100,7 +109,12 @@ namespace Host
             Engine.Frames(2);
         }
 
-        /// <summary>Prints the active scene, its visible texts, images that fill, active panels and the selection.</summary>
+        /// <summary>
+        /// Prints the active scene, its visible texts, images that fill, active panels and the
+        /// selection; then what a player hears and sees besides: sounds started and addresses
+        /// opened since the last `screen`, music playing, the cursor, pads' light bars, toggles,
+        /// achievements held and images not fully opaque.
+        /// </summary>
         public static void Screen(TextWriter output)
         {
             output.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
@@ -118,6 +132,30 @@ namespace Host
             }
             GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
             output.WriteLine("selected " + (selected != null ? selected.name : "none"));
+
+            for (; soundsShown < AudioSource.Played.Count; soundsShown++) output.WriteLine("sound " + AudioSource.Played[soundsShown].clip);
+            foreach (AudioSource track in Engine.AllObjects().SelectMany(o => o.GetComponents<AudioSource>()))
+                if (track.isPlaying && track.clip.length >= 60f) output.WriteLine("music " + track.clip.name + " " + Number(track.volume)); // a track lasts minutes
+            for (; urlsShown < Application.OpenedURLs.Count; urlsShown++) output.WriteLine("url " + Application.OpenedURLs[urlsShown]);
+            output.WriteLine("cursor " + (Cursor.visible ? "shown" : "hidden") + (Cursor.texture != null ? " " + Cursor.texture.name : ""));
+            foreach (Joystick pad in ReInput.controllers.Joysticks)
+            {
+                Color light = pad.GetExtension<Rewired.ControllerExtensions.DualShock4Extension>()?.GetLightColor() ?? default;
+                if (light != default) output.WriteLine("light " + Number(light.r) + " " + Number(light.g) + " " + Number(light.b));
+            }
+            foreach (GameObject go in Engine.AllObjects().Where(o => o.activeInHierarchy))
+            {
+                Toggle toggle = go.GetComponent<Toggle>();
+                if (toggle != null) output.WriteLine("toggle " + go.name + (toggle.isOn ? " on" : " off"));
+            }
+            foreach (string achievement in Steamworks.SteamUserStats.Achieved) output.WriteLine("achievement " + achievement);
+            foreach (GameObject go in Engine.AllObjects().Where(o => o.activeInHierarchy))
+            {
+                Image image = go.GetComponent<Image>();
+                if (image != null && image.enabled && image.color.a < 1f) output.WriteLine("image " + go.name + " " + Number(image.color.a));
+            }
         }
+
+        static string Number(float value) => value.ToString("0.00", CultureInfo.InvariantCulture);
     }
 }

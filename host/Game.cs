@@ -16,6 +16,7 @@ namespace Host
             Application.persistentDataPath = dataPath;
             PlayerPrefs.Reload();
             Rewired.ReInput.Host.Reset();
+            Commands.Reset();
             SceneManager.BuildSettings.Clear();
             SceneManager.BuildSettings[0] = SplashScene.Build;
             SceneManager.BuildSettings[1] = StartMenuScene.Build;

@@ -24,7 +24,6 @@ namespace Tests
         [Fact]
         public void ACompletedChallengePaysCreditsShowsItsMessageUnlocksItsAchievementAndIsSaved()
         {
-            SteamUserStats.ResetAchievements();
             Play play = new Play().ToMatch();
             TheBrain brain = TheBrain.control;
             Assert.Equal(0, brain.CurrentChallengeNumber()); // ten asteroids within six seconds
@@ -54,7 +53,6 @@ namespace Tests
         [Fact]
         public void AScoreOverTheShipsMarkUnlocksItsAchievementAtGameOverAndTheMessageBoxShowsIt()
         {
-            SteamUserStats.ResetAchievements();
             Play play = new Play().ToMatch();
             TheBrain brain = TheBrain.control;
             brain.CurrentGameManager.CurrentScore = 15000; // ship 0's mark, a score only long play reaches
@@ -71,7 +69,6 @@ namespace Tests
         [Fact]
         public void WithEveryOtherAchievementDoneThePlatinumOneUnlocksBackInTheStartMenu()
         {
-            SteamUserStats.ResetAchievements();
             Play play = new Play().ToMatch();
             TheBrain brain = TheBrain.control;
             for (int i = 0; i < 22; i++) brain._dataToSave.AchievementCompletedList[i] = true; // what long play earns
@@ -162,9 +159,13 @@ namespace Tests
             Assert.True(brain.PauseMenuUIScreen.activeInHierarchy);
             Vector3 at = ship.position;
             string clock = brain.ClockTMP.text;
+            MusicControllerScript tracks = MusicControllerScript.musicControl;
+            AudioSource track = tracks.CurrentTrackNumber == 1 ? tracks.GameTrack1AS : tracks.GameTrack2AS;
+            float heard = track.time;
             play.Do("seconds 2");
             Assert.Equal(at, ship.position);
             Assert.Equal(clock, brain.ClockTMP.text);
+            Assert.Equal(heard + 2f, track.time, 1); // the music goes on in real time
 
             play.Do("drag PauseMusicVolSlider 0.5");
             brain.MusicMixer.GetFloat("MusicVolume", out float music);
@@ -202,7 +203,6 @@ namespace Tests
         [Fact]
         public void LosingTheShipEndsTheMatchWithScoreTimeHighScoreUploadAndSave()
         {
-            SteamLeaderboardsUI.ClearBoards();
             Play play = new Play().ToMatch();
             TheBrain brain = TheBrain.control;
             brain.CurrentGameManager.CurrentScore = 1234; // a score only long play reaches
@@ -215,8 +215,9 @@ namespace Tests
             Assert.Equal(1234, brain._dataToSave.HiScoreProtectMother);
             SteamLeaderboardsUI.Instance.DownloadScores(brain.LBPM1PName);
             Assert.Equal(1234, SteamLeaderboardsUI.Instance.Entries.Single().score);
-            new Play(play.DataPath).ToStartMenu();
+            new Play(play.DataPath).ToStartMenu().Do("press LeftUse", "frames 5"); // the next start's leaderboard panel
             Assert.Equal(1234, TheBrain.control._dataToSave.HiScoreProtectMother);
+            Assert.Equal(1234, SteamLeaderboardsUI.Instance.Entries.Single().score);
         }
 
         [Fact]
@@ -244,8 +245,7 @@ namespace Tests
             Play play = new Play().ToMatch();
             TheBrain.control.CurrentGameManager.CurrentScore = 4321; // a score only long play reaches
             LoseTheShip(play);
-            play.Do("click GameOverTwitterButton");
-            string url = Application.OpenedURLs.Last();
+            string url = play.Do("click GameOverTwitterButton", "screen").Split('\n').Single(line => line.StartsWith("url ")).Substring(4).Trim();
             Assert.StartsWith("https://twitter.com/intent/tweet?text=", url);
             Assert.Contains("I scored 4321. Can you beat it?", Uri.UnescapeDataString(url));
         }

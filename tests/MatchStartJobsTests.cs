@@ -115,7 +115,8 @@ namespace Tests
             Assert.Equal("15", menu.CurrentCreditsTMP.text);
             Assert.True(menu.P1ShipLocked.activeSelf);
 
-            new Play(play.DataPath).Do("seconds 10");
+            string nextStart = new Play(play.DataPath).Do("seconds 10", "screen");
+            Assert.DoesNotContain("Achievement 1 complete!", nextStart); // the service keeps it: no second message
             DataToSave saved = TheBrain.control._dataToSave;
             Assert.Equal(15, saved.Credits);
             Assert.True(saved.ShipUnlockedList[1]);

@@ -86,7 +86,7 @@ namespace Tests
 
             play.Do(Keys("press Select", "frames 30", "left", "press Select"));
             Assert.True(menu.QuitScreen.activeSelf);
-            float yes = Time.time;
+            float yes = Time.unscaledTime;
             play.Do("seconds 3");
             string goodbye = TheBrain.control.P1VoiceFXHolder.GoodByeVoice.name;
             Assert.Contains(AudioSource.Played, p => p.clip == goodbye && p.time >= yes);
@@ -96,7 +96,6 @@ namespace Tests
         [Fact]
         public void ProgressShowsTheSavedCountsAndScoresAndItsTabsTheChallengesAchievementsAndEnemies()
         {
-            Steamworks.SteamUserStats.ResetAchievements(); // a new user
             Play play = new Play().ToStartMenu();
             DataToSave data = TheBrain.control._dataToSave;
             (data.TotalPlayTime, data.HiScoreSurvival, data.HiScoreCoopProtectMother) = (3725, 1234, 99);

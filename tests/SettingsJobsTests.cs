@@ -138,10 +138,10 @@ namespace Tests
         [Fact]
         public void LeaderboardsCycleTheFiveBoardsAndSwitchBetweenAllScoresAndMine()
         {
-            SteamLeaderboardsUI.ClearBoards(); // the score server: twelve other pilots and me last
+            Play play = new Play(); // the score server: twelve other pilots and me last
             for (int i = 1; i <= 12; i++) SteamLeaderboardsUI.AddScore("ToTheDeath", "Pilot" + i, i * 100);
             SteamLeaderboardsUI.AddScore("ToTheDeath", Steamworks.SteamFriends.GetPersonaName(), 50);
-            Play play = new Play().ToStartMenu();
+            play.ToStartMenu();
             LeaderboardPanelHandler boards = play.Find<LeaderboardPanelHandler>();
             play.Do("press LeftUse", "frames 5");
             Assert.True(boards.gameObject.activeInHierarchy);
@@ -156,7 +156,6 @@ namespace Tests
             Assert.Equal(("My Score", 13), (boards.MyScoreTMP.text, SteamLeaderboardsUI.Instance.Entries.Count));
             play.Do("press Cancel", "frames 5");
             Assert.False(boards.gameObject.activeInHierarchy);
-            SteamLeaderboardsUI.ClearBoards();
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 // Stand-in for LapinerTools' Steam leaderboards UI, a plain stand-in for a game's score server:
-// uploaded scores are kept in memory per board name (each user's best); a download makes the
-// chosen board's entries, best first, the ones the component shows.
+// uploaded scores are kept per board name (each user's best) in a file in the data folder, as the
+// server keeps them between starts; a download makes the chosen board's entries, best first, the
+// ones the component shows.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Steamworks;
 using UnityEngine;
@@ -18,7 +20,11 @@ namespace LapinerTools.Steam.UI
             public int score;
         }
 
-        static readonly Dictionary<string, List<(string name, int score)>> boards = new Dictionary<string, List<(string, int)>>();
+        /// <summary>The file's name in the data folder: one score a line, as "board name score" (board and name escaped).</summary>
+        public const string FileName = "SteamLeaderboards.txt";
+
+        static Dictionary<string, List<(string name, int score)>> boards;
+        static string loadedFrom;
         readonly List<Entry> entries = new List<Entry>();
 
         public static SteamLeaderboardsUI Instance { get; private set; }
@@ -40,14 +46,36 @@ namespace LapinerTools.Steam.UI
         /// <summary>For the host: a score by any user (another player on the server), kept if it is that user's best.</summary>
         public static void AddScore(string leaderboardName, string userName, int score)
         {
-            if (!boards.TryGetValue(leaderboardName, out var board)) boards[leaderboardName] = board = new List<(string, int)>();
+            if (!Boards.TryGetValue(leaderboardName, out var board)) Boards[leaderboardName] = board = new List<(string, int)>();
             int i = board.FindIndex(e => e.name == userName);
             if (i < 0) board.Add((userName, score));
             else if (score > board[i].score) board[i] = (userName, score);
+            Write();
         }
 
-        /// <summary>For the host: every board empty, as for a new server.</summary>
-        public static void ClearBoards() => boards.Clear();
+        static string FilePath => Path.Combine(Application.persistentDataPath, FileName);
+
+        /// <summary>The boards, read from the data folder when it changed.</summary>
+        static Dictionary<string, List<(string name, int score)>> Boards
+        {
+            get
+            {
+                if (loadedFrom == FilePath) return boards;
+                boards = new Dictionary<string, List<(string, int)>>();
+                loadedFrom = FilePath;
+                if (!File.Exists(loadedFrom)) return boards;
+                foreach (string[] parts in File.ReadAllLines(loadedFrom).Select(line => line.Split(' ')).Where(parts => parts.Length == 3))
+                {
+                    string board = Uri.UnescapeDataString(parts[0]);
+                    if (!boards.ContainsKey(board)) boards[board] = new List<(string, int)>();
+                    boards[board].Add((Uri.UnescapeDataString(parts[1]), int.Parse(parts[2])));
+                }
+                return boards;
+            }
+        }
+
+        static void Write() =>
+            File.WriteAllLines(FilePath, Boards.SelectMany(b => b.Value.Select(e => Uri.EscapeDataString(b.Key) + " " + Uri.EscapeDataString(e.name) + " " + e.score)));
 
         public void SetLeaderboardName(string name) => LeaderboardName = name;
 
@@ -60,7 +88,7 @@ namespace LapinerTools.Steam.UI
         void Show(string leaderboardName, int range)
         {
             entries.Clear();
-            if (!boards.TryGetValue(leaderboardName, out var board)) return;
+            if (!Boards.TryGetValue(leaderboardName, out var board)) return;
             // Best first; equal scores keep the order they were first uploaded in.
             var ranked = board.OrderByDescending(e => e.score).ToList();
             int me = ranked.FindIndex(e => e.name == SteamFriends.GetPersonaName());

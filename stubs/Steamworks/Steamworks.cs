@@ -1,6 +1,9 @@
 // Stand-in for the Steamworks sign-in and achievements service: a plain stand-in with one local
-// user (an id and a persona name the host may set), achievements kept in memory, no avatar image.
+// user (an id and a persona name the host may set), achievements kept in a file in the data folder
+// (as the service keeps them between starts), no avatar image.
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 
 namespace Steamworks
 {
@@ -46,24 +49,44 @@ namespace Steamworks
 
     public static class SteamUserStats
     {
-        static readonly HashSet<string> achieved = new HashSet<string>();
+        /// <summary>The file's name in the data folder: one achievement id a line.</summary>
+        public const string FileName = "SteamAchievements.txt";
+
+        static HashSet<string> achieved;
+        static string loadedFrom;
+
+        /// <summary>Host-facing: the achievements the user holds, read from the data folder when it changed.</summary>
+        public static HashSet<string> Achieved
+        {
+            get
+            {
+                string path = Path.Combine(Application.persistentDataPath, FileName);
+                if (loadedFrom != path)
+                {
+                    achieved = File.Exists(path) ? new HashSet<string>(File.ReadAllLines(path)) : new HashSet<string>();
+                    loadedFrom = path;
+                }
+                return achieved;
+            }
+        }
 
         public static bool GetAchievement(string pchName, out bool pbAchieved)
         {
-            pbAchieved = achieved.Contains(pchName);
+            pbAchieved = Achieved.Contains(pchName);
             return true;
         }
 
         public static bool SetAchievement(string pchName)
         {
-            achieved.Add(pchName);
+            Achieved.Add(pchName);
             return true;
         }
 
-        /// <summary>The achievements live in memory only, so there is nothing more to store.</summary>
-        public static bool StoreStats() => true;
-
-        /// <summary>For the host: no achievement unlocked, as for a new user.</summary>
-        public static void ResetAchievements() => achieved.Clear();
+        /// <summary>Keeps the achievements set so far in the data folder.</summary>
+        public static bool StoreStats()
+        {
+            File.WriteAllLines(Path.Combine(Application.persistentDataPath, FileName), Achieved);
+            return true;
+        }
     }
 }

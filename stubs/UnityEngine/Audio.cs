@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: audio sources, clips and mixers. Nothing is heard: what plays is
-// recorded (clip name and time), and a source plays for its clip's length in game time.
+// recorded (clip name and time), and a source plays for its clip's length in real (unscaled) time,
+// as the engine's audio goes on whatever Time.timeScale is.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,16 +26,24 @@ namespace UnityEngine
         double startedAt;
         float startOffset;
 
-        /// <summary>Every sound started (Play and PlayOneShot), in order: the clip's name and Time.time then.</summary>
+        /// <summary>Every sound started (Play and PlayOneShot), in order: the clip's name and Time.unscaledTime then.</summary>
         public static readonly List<(string clip, float time)> Played = new List<(string clip, float time)>();
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        float vol = 1f;
+
+        /// <summary>From 0 to 1, as the engine clamps it.</summary>
+        public float volume
+        {
+            get => vol;
+            set => vol = Mathf.Clamp01(value);
+        }
+
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
 
-        float Elapsed => startOffset + (float)(Time.timeAsDouble - startedAt);
+        float Elapsed => startOffset + (float)(Time.unscaledTimeAsDouble - startedAt);
 
         /// <summary>True from Play until the clip's length has run out (never, when looping); off while the source is off.</summary>
         public bool isPlaying
@@ -65,7 +74,7 @@ namespace UnityEngine
             set
             {
                 startOffset = value < 0f ? 0f : value;
-                startedAt = Time.timeAsDouble;
+                startedAt = Time.unscaledTimeAsDouble;
             }
         }
 
@@ -75,8 +84,8 @@ namespace UnityEngine
             if (clip == null || !isActiveAndEnabled) return;
             if (isPlaying) startOffset = 0f;
             playing = true;
-            startedAt = Time.timeAsDouble;
-            Played.Add((clip.name, Time.time));
+            startedAt = Time.unscaledTimeAsDouble;
+            Played.Add((clip.name, Time.unscaledTime));
         }
 
         public void Stop()
@@ -89,7 +98,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null || !isActiveAndEnabled) return;
-            Played.Add((clip.name, Time.time));
+            Played.Add((clip.name, Time.unscaledTime));
         }
 
         // The engine's disable message: a source switched off (or on an object deactivated) stops.
