@@ -60,11 +60,12 @@ namespace LapinerTools.Steam.UI
         {
             get
             {
-                if (loadedFrom == FilePath) return boards;
+                string path = FilePath;
+                if (loadedFrom == path) return boards;
                 boards = new Dictionary<string, List<(string, int)>>();
-                loadedFrom = FilePath;
-                if (!File.Exists(loadedFrom)) return boards;
-                foreach (string[] parts in File.ReadAllLines(loadedFrom).Select(line => line.Split(' ')).Where(parts => parts.Length == 3))
+                loadedFrom = path;
+                if (!File.Exists(path)) return boards;
+                foreach (string[] parts in File.ReadAllLines(path).Select(line => line.Split(' ')).Where(parts => parts.Length == 3))
                 {
                     string board = Uri.UnescapeDataString(parts[0]);
                     if (!boards.ContainsKey(board)) boards[board] = new List<(string, int)>();

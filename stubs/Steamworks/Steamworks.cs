@@ -55,12 +55,14 @@ namespace Steamworks
         static HashSet<string> achieved;
         static string loadedFrom;
 
+        static string FilePath => Path.Combine(Application.persistentDataPath, FileName);
+
         /// <summary>Host-facing: the achievements the user holds, read from the data folder when it changed.</summary>
         public static HashSet<string> Achieved
         {
             get
             {
-                string path = Path.Combine(Application.persistentDataPath, FileName);
+                string path = FilePath;
                 if (loadedFrom != path)
                 {
                     achieved = File.Exists(path) ? new HashSet<string>(File.ReadAllLines(path)) : new HashSet<string>();
@@ -85,7 +87,7 @@ namespace Steamworks
         /// <summary>Keeps the achievements set so far in the data folder.</summary>
         public static bool StoreStats()
         {
-            File.WriteAllLines(Path.Combine(Application.persistentDataPath, FileName), Achieved);
+            File.WriteAllLines(FilePath, Achieved);
             return true;
         }
     }

@@ -25,12 +25,12 @@ namespace UnityEngine
         bool playing;
         double startedAt;
         float startOffset;
+        float vol = 1f;
 
         /// <summary>Every sound started (Play and PlayOneShot), in order: the clip's name and Time.unscaledTime then.</summary>
         public static readonly List<(string clip, float time)> Played = new List<(string clip, float time)>();
 
         public AudioClip clip { get; set; }
-        float vol = 1f;
 
         /// <summary>From 0 to 1, as the engine clamps it.</summary>
         public float volume
