@@ -51,9 +51,9 @@ namespace TelraVan
                         return;
                     }
 
-                    // The left game mode arrow hides on ToTheEnd, so that mode is treated as the
+                    // The left game mode arrow hides on ProtectMother, as that mode is the
                     // first entry.
-                    if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.ToTheEnd)
+                    if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.ProtectMother)
                     {
                         ThisImage.enabled = false;
                         return;

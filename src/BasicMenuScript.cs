@@ -475,8 +475,8 @@ namespace TelraVan
             }
 
 
-            // Achievement 11 (index 10) follows the same pattern, keyed on challenge index 9.
-            if (control._dataToSave.AchievementCompletedList[10] == true || control._dataToSave.ChallengeCompletedList[9] == true) //IF THE SAVE HAS THE ACHIEVEMENT SET TO TRUE AND(&&) THE STEAM ACHIEVEMENTS HASN'T HAS BEEN TURNED ON YET UNLOCK THE ACHIEVEMENT AND DO THE MESSAGE AND SO ON.
+            // Achievement 11 (index 10) follows the same pattern, keyed on challenge index 10.
+            if (control._dataToSave.AchievementCompletedList[10] == true || control._dataToSave.ChallengeCompletedList[10] == true) //IF THE SAVE HAS THE ACHIEVEMENT SET TO TRUE AND(&&) THE STEAM ACHIEVEMENTS HASN'T HAS BEEN TURNED ON YET UNLOCK THE ACHIEVEMENT AND DO THE MESSAGE AND SO ON.
             {
                 Steamworks.SteamUserStats.GetAchievement(control.AchievementInfoList[10].AchievementID, out Check_SteamAch);
                 if (Check_SteamAch == false)

@@ -78,7 +78,7 @@ namespace TelraVan
         [HideInInspector] public float currentControllerUnpluggedTimer;
         public bool _coopMouseActiveLastFrame;
 
-        public enum CurrentControllerType { keys, mouse, ps4, xbox, otherJoypad, nintendoSwitch, keyboardOnly, none}
+        public enum CurrentControllerType { keys, mouse, ps4, xbox, otherJoypad, nintendoSwitch, none}
         public CurrentControllerType _activeControllerType;
         public CurrentControllerType _coopPlayerContType;
         public CurrentControllerType _nextCoopPlayerContType;

@@ -5,7 +5,7 @@ namespace TelraVan
 public partial class GameManagerScript : MonoBehaviour
 {
 	/// <summary>
-	/// Only challenge numbers 0, 10 and 22 are linked to achievements 9, 10 and 11. Any other
+	/// Only challenge numbers 0, 10 and 20 are linked to achievements 9, 10 and 11. Any other
 	/// number does nothing here, so adding a linked challenge means adding a branch.
 	/// </summary>
 	public void CheckChallengeAchievements(int challengeNumber){
@@ -37,7 +37,7 @@ public partial class GameManagerScript : MonoBehaviour
 				TheBrain.control.MessageHolderList.Add(new MessageHolder(TheBrain.control.CurrentLanguageStringHolder.Achievement+" 11 "+TheBrain.control.CurrentLanguageStringHolder.complete+"!",0,10));
 			}
 		}
-		else if(challengeNumber == 22){
+		else if(challengeNumber == 20){
 			if(TheBrain.control.IsSteamVersion){
 				TheBrain.control.UnlockSteamAchievement(TheBrain.control.AchievementInfoList[11].AchievementID);
 			}

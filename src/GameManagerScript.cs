@@ -232,7 +232,7 @@ public partial class GameManagerScript : MonoBehaviour {
             control.P2PunishMeterFillImage.fillAmount = 0;
             control.P1PunishMeterGO.SetActive (true);
             control.P2PunishMeterGO.SetActive (true);
-        } else if (control.CurrentGameMode == GameMode.LongGame) {
+        } else if (control.CurrentGameMode == GameMode.ProtectMother) {
             control.ClockTMP.transform.position = control.TimeBottomPos.position;
             control.MiddleLineGO.SetActive (false);
 

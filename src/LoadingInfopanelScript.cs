@@ -60,7 +60,7 @@ TheBrain.control.Rewards3PTMP.text = TheBrain.control._keyMapDataToSave.Rewards3
 void Update ()
 {
 Debug.Log("IN1");
-if (ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.mouse || ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.keyboardOnly)
+if (ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.mouse || ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.keys)
 {
 Debug.Log("IN2");
 if (ControlTypeDetectScript.controlDetectStatic.KeysAreRedefined == true)

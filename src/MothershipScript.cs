@@ -302,9 +302,9 @@ namespace TelraVan
         {
             if (!IsCoop)
             {
-                if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.StartSurvive)
+                if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.ProtectMother)
                 {
-                    // In co-op Start Survive the two players share one mothership, so either
+                    // In co-op Protect Mother the two players share one mothership, so either
                     // player's press uses the shared crate and both players' combo starts are
                     // rebased.
                     if (!ControlTypeDetectScript.controlDetectStatic.isCoop)
@@ -489,7 +489,7 @@ namespace TelraVan
 
             if (!IsCoop)
             {
-                if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.StartSurvive)
+                if (TheBrain.control.CurrentGameMode == TheBrain.GameMode.ProtectMother)
                 {
                     if (!ControlTypeDetectScript.controlDetectStatic.isCoop)
                     {

@@ -24,7 +24,7 @@ namespace TelraVan
         /// The first three are the modes the menus offer, in the order LastPlayedMode stores them
         /// (0, 1, 2).
         /// </summary>
-        public enum GameMode { ProtectMother, Survival, ToTheDeath, LongGame, ToTheEnd, StartSurvive }
+        public enum GameMode { ProtectMother, Survival, ToTheDeath }
         public enum ProgressOptionsScreenType { MainProgress, Achievements, Challenges, Enemies, General, Audio, Video, Controls }
         public enum CollectableType { Ammo, AmmoLarge, Fuel, FuelLarge, Coin, Shield, RapidFire, Magnet, BigBomb, AroundProtect, Homers, Laser, ThroughShot, BombShot, MultiWayShot, MineTrail, TwoWayShot, ReboundShot }
         public enum JoypadVibrationMotor { both, left, right }

@@ -51,6 +51,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheEleventhChallengeGivesAchievementElevenInPlayAndTheTenthDoesNotAtStartUp()
+        {
+            Play play = new Play().ToStartMenu();
+            for (int i = 0; i < 10; i++) TheBrain.control._dataToSave.ChallengeCompletedList[i] = true;
+            LongTermMemory.longTermMemory.SaveTelraVanGame();
+            play = new Play(play.DataPath).ToMatch(); // the start-up pass with challenges 1 to 10 done
+            TheBrain brain = TheBrain.control;
+            Assert.False(brain._dataToSave.AchievementCompletedList[10]);
+            Assert.Equal(10, brain.CurrentChallengeNumber()); // boost held for a minute without dying
+            brain.CurrentGameManager.P1ChallengeCounter = 59; // most of the minute already held
+            play.Do("axis Horizontal 1", "hold Accelerate", "seconds 1.5");
+            Assert.Equal("Challenge 11 complete!", brain.MessageTMP.text);
+            play.Do("seconds 3.2");
+            Assert.Equal("Achievement 11 complete!", brain.MessageAchTMP.text);
+            Assert.True(Achieved("ACH_11"));
+        }
+
+        [Fact]
         public void AScoreOverTheShipsMarkUnlocksItsAchievementAtGameOverAndTheMessageBoxShowsIt()
         {
             Play play = new Play().ToMatch();

@@ -28,8 +28,11 @@ namespace Tests
         {
             Play play = new Play();
             BasicMenuScript menu = ToShipSelect(play);
+            UnityEngine.UI.Image leftModeArrow = play.Find<UnityEngine.UI.Image>("P1ModeButtonLeftArrow");
+            Assert.False(leftModeArrow.enabled); // Protect Mother is the first mode
             play.Do(Nudge("UIVertical", -1).Concat(Nudge("UIHorizontal", 1)).ToArray());
             Assert.Equal("Survival", menu.ModeTitleTMP.text);
+            Assert.True(leftModeArrow.enabled);
             string voice = menu.AIPilotP1TMP.text;
             play.Do("press LeftUse", "frames 40");
             Assert.NotEqual(voice, menu.AIPilotP1TMP.text);

@@ -266,6 +266,8 @@ namespace Tests
         {
             Play play = new Play().ToMatch();
             Assert.True(Brain.CentralMotherGO.activeInHierarchy);
+            Assert.True(Brain.CentralMothershipCraftGO.activeInHierarchy);
+            Assert.True(Brain.P1ComboTMP.gameObject.activeInHierarchy && Brain.P1EscapedTMP.gameObject.activeInHierarchy);
             Assert.Equal(Match.MaxMotherHealth, Match.CurrentP1MotherHealth);
             CircleLow(play, 1);
             Until(play, () => Match.CurrentP1MotherHealth < Match.MaxMotherHealth);
@@ -278,11 +280,11 @@ namespace Tests
         }
 
         [Fact]
-        public void AComboOpensAPlayersMothershipCrateAndLeftUseReleasesIt()
+        public void AComboOpensTheMothershipsCrateAndLeftUseReleasesIt()
         {
-            Play play = ToTheDeathMatch();
-            MothershipScript mother = Brain.P1Mothership;
-            CircleLow(play, 1, 2);
+            Play play = new Play().ToMatch();
+            MothershipScript mother = Brain.CentralMothership;
+            CircleLow(play, 1);
             ShootDown(play, 11);
             Assert.True(mother.LeftUseButtonGO.activeSelf);
             Assert.False(mother.MidUseButtonGO.activeSelf);

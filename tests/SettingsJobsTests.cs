@@ -100,7 +100,8 @@ namespace Tests
             play.Do("click RedefineKeysButton", "press Cancel", "frames 30", "click PlayButton", "frames 60", "click P1ReadyButton", "seconds 8");
             Assert.True(play.Find<LoadingInfopanelScript>().gameObject.activeInHierarchy);
             Assert.Equal(("A", "Space"), (TheBrain.control.Left1PTMP.text, TheBrain.control.Shoot1PTMP.text));
-            play.Do("mouse 400 300", "frames 2");
+            play.Do("press Accelerate"); // a keyboard player
+            Assert.Equal(ControlTypeDetectScript.CurrentControllerType.keys, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
             Assert.True(TheBrain.control.RKGOSteering.activeInHierarchy && TheBrain.control.RKGOShoot.activeInHierarchy);
         }
 
