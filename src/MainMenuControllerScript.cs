@@ -1261,6 +1261,7 @@ namespace TelraVan
 
         public void SetUpMenuButtons()
         {
+            ActivateMainMenuButtons();
         }
 
         IEnumerator GetSteamAvatarCo()

@@ -179,14 +179,9 @@ namespace Tests
         {
             Play play = new Play().ToStartMenu(); // the first run makes slot 0
             MainMenuControllerScript legacy = play.Find<MainMenuControllerScript>();
-            play.Do("click NewGameBut");
-            Assert.True(legacy.NewGameYesNo.activeSelf);
-            play.Do("click NewGameNoBut");
-            Assert.False(legacy.NewGameYesNo.activeSelf || File.Exists(SlotFile(play, 1)));
-
-            // No leaves the legacy buttons locked (its SetUpMenuButtons is empty), so Yes at the next start.
-            play = new Play(play.DataPath).ToStartMenu();
-            play.Do("click NewGameBut", "click NewGameYesBut", "seconds 2");
+            play.Do("click NewGameBut", "click NewGameNoBut", "click NewGameBut");
+            Assert.True(legacy.NewGameYesNo.activeSelf && !File.Exists(SlotFile(play, 1)));
+            play.Do("click NewGameYesBut", "seconds 2");
             Assert.Equal((true, 1, 2), (File.Exists(SlotFile(play, 1)), PlayingSlot, SceneManager.GetActiveScene().buildIndex));
 
             play = new Play(play.DataPath).ToStartMenu();
