@@ -1,5 +1,5 @@
-// The start: chooses the data folder, registers the build settings, loads scene 0 and runs
-// frames while it reads typed commands from standard input.
+// The start: chooses the data folder, registers the build settings, loads scene 0 (or `--scene N`)
+// and runs frames while it reads typed commands from standard input.
 using System;
 using System.IO;
 
@@ -9,8 +9,9 @@ namespace Host
     {
         public static int Main(string[] args)
         {
-            string dataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
-            Game.Start(dataPath);
+            string dataPath = args.Length > 0 && !args[0].StartsWith("--") ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
+            int scene = Array.IndexOf(args, "--scene");
+            Game.Start(dataPath, scene >= 0 ? int.Parse(args[scene + 1]) : 0);
             string line;
             while (!UnityEngine.Engine.QuitRequested && (line = Console.In.ReadLine()) != null)
             {

@@ -1,4 +1,5 @@
-// Starts the game from its start in a fresh data folder and plays it through host's commands.
+// Starts the game from its start (or at a scene, as host's --scene) in a fresh data folder and
+// plays it through host's commands.
 using System.IO;
 using System.Linq;
 using Host;
@@ -13,11 +14,11 @@ namespace Tests
         public readonly string DataPath;
         public readonly StringWriter Output = new StringWriter();
 
-        public Play(string dataPath = null)
+        public Play(string dataPath = null, int scene = 0)
         {
             DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "tests-" + Path.GetRandomFileName());
             Debug.Sink = line => Output.WriteLine(line);
-            Game.Start(DataPath);
+            Game.Start(DataPath, scene);
         }
 
         /// <summary>Runs typed commands, as a player types them; returns what they printed.</summary>

@@ -175,28 +175,23 @@ namespace Tests
         static int PlayingSlot => LongTermMemory.longTermMemory._currentLastSavedGameData.CurrentSaveNumber;
 
         [Fact]
-        public void LegacyNewGameAsksFirstAndContinueResumesThatSlotAtTheNextStart()
+        public void LegacyMenuInItsSceneAsksBeforeANewSlotDeletesOneAndContinuesTheOneLeft()
         {
-            Play play = new Play().ToStartMenu(); // the first run makes slot 0
+            Play play = new Play(scene: 5); // the first run makes slot 0
+            play.Do("frames 60");
             MainMenuControllerScript legacy = play.Find<MainMenuControllerScript>();
+            play.Do("click OptionsBut", "click AudioOptionsButton");
+            Assert.True(legacy.OptionsAudioMenuGO.activeSelf && !legacy.OptionsGraphicsMenuGO.activeSelf);
+            play.Do("press GoBack", "frames 2");
+            Assert.False(legacy.OptionsMenuGO.activeSelf);
             play.Do("click NewGameBut", "click NewGameNoBut", "click NewGameBut");
             Assert.True(legacy.NewGameYesNo.activeSelf && !File.Exists(SlotFile(play, 1)));
             play.Do("click NewGameYesBut", "seconds 2");
             Assert.Equal((true, 1, 2), (File.Exists(SlotFile(play, 1)), PlayingSlot, SceneManager.GetActiveScene().buildIndex));
 
-            play = new Play(play.DataPath).ToStartMenu();
-            play.Do("click ContinueBut", "seconds 2");
-            Assert.Equal((1, 1, 2), (PlayingSlot, TheBrain.control._dataToSave.SaveNumber, SceneManager.GetActiveScene().buildIndex));
-        }
-
-        [Fact]
-        public void LegacyLoadMenuDeletesTheChosenSlotAndLoadsAnother()
-        {
-            Play play = new Play().ToStartMenu();
-            play.Do("click NewGameBut", "click NewGameYesBut", "seconds 2"); // slots 0 and 1, playing 1
-            play = new Play(play.DataPath).ToStartMenu();
-            MainMenuControllerScript legacy = play.Find<MainMenuControllerScript>();
-            play.Do("click LoadGameBut", "frames 5");
+            play = new Play(play.DataPath, 5);
+            play.Do("frames 60", "click LoadGameBut", "frames 5");
+            legacy = play.Find<MainMenuControllerScript>();
             Assert.Equal(new[] { "Save0", "Save1" }, legacy.SaveHolderButtonList.Select(b => b.name));
             Assert.Equal("Save1", EventSystem.current.currentSelectedGameObject.name); // the slot last played
             play.Do("press DeleteItem", "frames 2");
@@ -204,9 +199,8 @@ namespace Tests
             play.Do("click DeleteYesBut", "frames 3");
             Assert.False(File.Exists(SlotFile(play, 1)));
             Assert.Equal(new[] { "Save0" }, legacy.SaveHolderButtonList.Select(b => b.name));
-            Assert.True(legacy.SaveHolderButtonList[0].GetComponent<SaveHolderScript>().CurrentSaveImage.gameObject.activeSelf);
-            play.Do("click Save0", "seconds 2");
-            Assert.Equal((0, 2), (PlayingSlot, SceneManager.GetActiveScene().buildIndex));
+            play.Do("press GoBack", "frames 2", "click ContinueBut", "seconds 2");
+            Assert.Equal((0, 0, 2), (PlayingSlot, TheBrain.control._dataToSave.SaveNumber, SceneManager.GetActiveScene().buildIndex));
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Tests
         {
             Play play = new Play().ToStartMenu();
             BasicMenuScript menu = play.Find<BasicMenuScript>();
+            Assert.Null(play.Find<MainMenuControllerScript>()); // the legacy menu is scene 5's
             (string button, UnityEngine.GameObject screen)[] buttons =
             {
                 ("PlayButton", menu.ShipSelectScreen), ("StatsButton", menu.ProgressPanelGO),
