@@ -7,8 +7,11 @@ namespace Host
 {
     public static class Game
     {
-        /// <summary>Starts the program afresh, as a player launching it, with its data under dataPath.</summary>
-        public static void Start(string dataPath)
+        /// <summary>
+        /// Starts the program afresh, as a player launching it, with its data under dataPath; cheats
+        /// ticks TheBrain.CheatsOn, as a test build's scene does.
+        /// </summary>
+        public static void Start(string dataPath, bool cheats = false)
         {
             Engine.Reset();
             Input.Reset();
@@ -24,6 +27,7 @@ namespace Host
             SceneManager.BuildSettings[3] = LevelScene.Survival;
             SceneManager.BuildSettings[4] = LevelScene.ToTheDeath;
             SceneManager.LoadScene(0);
+            TelraVan.TheBrain.control.CheatsOn = cheats;
         }
     }
 }

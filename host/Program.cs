@@ -9,8 +9,9 @@ namespace Host
     {
         public static int Main(string[] args)
         {
-            string dataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
-            Game.Start(dataPath);
+            bool cheats = Array.IndexOf(args, "--cheats") >= 0;
+            string dataPath = args.Length > 0 && args[0] != "--cheats" ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
+            Game.Start(dataPath, cheats);
             string line;
             while (!UnityEngine.Engine.QuitRequested && (line = Console.In.ReadLine()) != null)
             {

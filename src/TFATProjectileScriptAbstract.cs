@@ -8,7 +8,8 @@ namespace TelraVan
     /// enemy, boss gun or boss centre it touches for the player whose pool it came from. The pool
     /// it sits in also gives its weapon kind: through shots, big bombs and bomb enders fly on,
     /// rebound shots bounce away from what they hit, bomb shots and mines burst, and every other
-    /// shot goes back to its pool.
+    /// shot goes back to its pool. The laser is no pooled shot: it sits on its ship, which gives
+    /// its player, and stays on through what it hits.
     /// </summary>
     public abstract class TFATProjectileScriptAbstract : MonoBehaviour
     {
@@ -106,6 +107,7 @@ namespace TelraVan
             switch (shotType)
             {
                 case TheBrain.ShootType.ThroughShot:
+                case TheBrain.ShootType.laser:
                     break;
                 case TheBrain.ShootType.reboundShot:
                     Vector3 away = transform.position - collision.transform.position;
@@ -166,8 +168,9 @@ namespace TelraVan
         {
             Transform pool = transform.parent;
             TheBrain brain = TheBrain.control;
+            PlayerShip ship = GetComponentInParent<PlayerShip>();
 
-            if (pool == brain.Player2ProjPool || pool == brain.P2HomersPool || pool == brain.P2ThroughShotPool || pool == brain.P2BombshotPool
+            if ((ship != null && ship.IsCoop) || pool == brain.Player2ProjPool || pool == brain.P2HomersPool || pool == brain.P2ThroughShotPool || pool == brain.P2BombshotPool
                 || pool == brain.P2MultiShotPool || pool == brain.P2MinePool || pool == brain.Player2ReboundProjPool || pool == brain.P2BigBombPool || pool == brain.P2BombEnderPool)
             {
                 player = 2;
@@ -201,6 +204,10 @@ namespace TelraVan
             else if (pool == brain.P1MultiShotPool || pool == brain.P2MultiShotPool)
             {
                 shotType = TheBrain.ShootType.multiShot;
+            }
+            else if (ship != null)
+            {
+                shotType = TheBrain.ShootType.laser;
             }
             else
             {

@@ -13,11 +13,11 @@ namespace Tests
         public readonly string DataPath;
         public readonly StringWriter Output = new StringWriter();
 
-        public Play(string dataPath = null)
+        public Play(string dataPath = null, bool cheats = false)
         {
             DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "tests-" + Path.GetRandomFileName());
             Debug.Sink = line => Output.WriteLine(line);
-            Game.Start(DataPath);
+            Game.Start(DataPath, cheats);
         }
 
         /// <summary>Runs typed commands, as a player types them; returns what they printed.</summary>

@@ -150,6 +150,24 @@ namespace Tests
         }
 
         [Fact]
+        public void WithTheLaserPickedUpHoldingShootKeepsTheBeamOnTheShipAndItDestroysAnEnemyItTouches()
+        {
+            Play play = new Play().ToMatch();
+            PickUp(play, Brain.Level2DropsPool, 1); // the laser
+            Until(play, () => Match.VisibleEnemyList.Count > 0);
+            GameObject beam = Ship(1).LaserGO, enemy = Match.VisibleEnemyList[0];
+            Vector3 onShip = beam.transform.localPosition;
+            int score = Match.CurrentScore;
+            play.Do("hold Shoot");
+            enemy.transform.position = beam.transform.position; // the enemy flies into the beam
+            play.Do("frames 2");
+            Assert.False(enemy.activeSelf);
+            Assert.True(Match.CurrentScore > score);
+            Assert.True(beam.activeSelf);
+            Assert.Equal(onShip, beam.transform.localPosition);
+        }
+
+        [Fact]
         public void InSurvivalFuelDrainsOnTheBarFuelPicksUpAndCoinsAreCreditsThatOtherModesDrop()
         {
             Play play = SurvivalMatch();
@@ -222,14 +240,15 @@ namespace Tests
         // ---- 22. Boss ----
 
         [Fact]
-        public void WithCheatsOnNBringsTheBossWhoseGunsThenCoreFallToShotsForScoreDropsAndTheWinVoice()
+        public void WithCheatsOnNBringsTheBossWhoseFiringGunsThenFiringCoreFallToShotsForScoreDropsAndTheWinVoice()
         {
-            Play play = new Play().ToMatch();
-            Brain.CheatsOn = true; // the game's cheat switch
+            Play play = new Play(cheats: true).ToMatch();
             play.Do("key N");
             Boss1Script boss = Brain.FirstBoss1Script;
             Until(play, () => boss.ThisMainSR.isVisible, 600);
             Assert.True(Match.IsInBoss);
+            Until(play, () => AnyActive(Brain.BossProjectilePool), 60);
+            Assert.True(AnyActive(Brain.BossProjectilePool));
             Transform core = boss.GetComponentInChildren<BossCentreScript>().transform;
             play.FireAt(Brain.PlayerProjPool, core.position);
             Assert.Equal(Boss1Script.BossPhase.phase1, boss.CurrentBossPhase);
@@ -239,6 +258,8 @@ namespace Tests
             play.Do("frames 1");
             Assert.Equal(Boss1Script.BossPhase.phase2, boss.CurrentBossPhase);
             Assert.True(Brain.BossSmashedOuterTrans.gameObject.activeSelf);
+            play.Do("seconds 1");
+            Assert.True(AnyActive(Brain.EnemyProjPool2));
 
             int score = Match.CurrentScore;
             int played = AudioSource.Played.Count;
@@ -251,12 +272,16 @@ namespace Tests
         }
 
         [Fact]
-        public void InSurvivalPassingTheBossScoreBringsTheBossInPlaceOfTheNextEnemy()
+        public void InSurvivalPassingTheBossScoreBringsTheBossInPlaceOfTheNextEnemyAndItsGunsShootTheShipDown()
         {
             Play play = SurvivalMatch();
+            play.Do("axis Horizontal 1");
             Brain.AddScore(false, Match.ScoreForBoss + 1); // the score a long run reaches
             Until(play, () => Match.IsInBoss, 600);
             Assert.True(Brain.FirstBoss1Script.gameObject.activeSelf);
+            Vector3 lastSeen = Ship(1).transform.position;
+            for (int frame = 0; frame < 1200 && Ship(1).gameObject.activeInHierarchy; frame++) { lastSeen = Ship(1).transform.position; play.Do("frames 1"); }
+            Assert.Contains(Brain.BossProjectilePool.Cast<Transform>(), shot => !shot.gameObject.activeSelf && (shot.position - lastSeen).magnitude < 1f);
         }
 
         // ---- 23. Protect Mother ----

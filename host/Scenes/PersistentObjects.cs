@@ -428,6 +428,39 @@ namespace Host
     }
 
     /// <summary>
+    /// The boss's animation: while the animator's CurrentPhase is 1, the phase 1 clip's events fire
+    /// the outer guns a mirrored pair at a time (ShootGuns 0 to 11 in turn); while it is 2, the
+    /// phase 2 clip's events fire the centre guns one by one (ShootCentreGuns 0 to 3) and then all
+    /// four (ShootAllCentreGuns); an event every Beat seconds. The clips stop with the boss's object.
+    /// </summary>
+    public class BossClip : MonoBehaviour
+    {
+        public float Beat = 0.4f;
+        int phase, step;
+        float time;
+
+        void OnEnable() => phase = 0;
+
+        void Update()
+        {
+            Boss1Script boss = GetComponent<Boss1Script>();
+            if (boss.ThisAnimator.GetInteger("CurrentPhase") != phase)
+            {
+                phase = boss.ThisAnimator.GetInteger("CurrentPhase");
+                step = 0;
+                time = 0f;
+            }
+            time += Time.deltaTime;
+            if (time < Beat) return;
+            time -= Beat;
+            if (phase == 1) boss.ShootGuns(step % 12);
+            else if (phase == 2 && step % 5 == 4) boss.ShootAllCentreGuns();
+            else if (phase == 2) boss.ShootCentreGuns(step % 5);
+            step++;
+        }
+    }
+
+    /// <summary>
     /// The leaderboard library's table in the leaderboard screen: the name of the board
     /// SteamLeaderboardsUI was last told to show and its entries, a line each.
     /// </summary>

@@ -409,6 +409,7 @@ namespace Host
             centre.ThisBossScript = script;
             Wire(centre);
             Wire(script);
+            boss.AddComponent<BossClip>();
             brain.FirstBoss1Script = script;
         }
 
@@ -502,8 +503,16 @@ namespace Host
                 point.localEulerAngles = new Vector3(0f, 0f, -40f + 20f * g);
                 ship.MultiWayShootTransList.Add(point);
             }
+            // The beam: a shot that stays on the ship while it is on, along 8 units ahead of the guns.
             ship.LaserGO = Obj("LaserGO", guns, false);
+            ship.LaserGO.transform.localPosition = new Vector3(0f, 4.5f, 0f);
             Art(ship.LaserGO, 0.2f).size = new Vector2(0.2f, 8f);
+            Body(ship.LaserGO);
+            Hitbox<BoxCollider2D>(ship.LaserGO, 0.2f, 8f, true);
+            PlayerProjectileScript beam = ship.LaserGO.AddComponent<PlayerProjectileScript>();
+            beam.Speed = 0f;
+            beam.LifeTime = float.PositiveInfinity;
+            beam.Damage = 10;
             ship.AroundBallsGO = Obj("AroundBallsGO", go.transform, false);
             ship.AroundBallsGO.AddComponent<RotateNowScript>();
             for (int b = 0; b < 3; b++)

@@ -21,6 +21,17 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();
 
+        /// <summary>The first T on this object or, failing that, on its nearest ancestor.</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+
         /// <summary>Called when the object turns active, for components that get no OnEnable (a particle system plays on awake).</summary>
         internal virtual void HierarchyActivated() { }
     }
