@@ -158,13 +158,13 @@ namespace Tests
             GameObject beam = Ship(1).LaserGO, enemy = Match.VisibleEnemyList[0];
             Vector3 onShip = beam.transform.localPosition;
             int score = Match.CurrentScore;
-            play.Do("hold Shoot");
-            enemy.transform.position = beam.transform.position; // the enemy flies into the beam
+            play.Do("axis Horizontal 1", "frames 30", "axis Horizontal 0", "hold Shoot");
+            enemy.transform.position = beam.transform.position + beam.transform.up * 3f; // the enemy flies into the turned beam
             play.Do("frames 2");
             Assert.False(enemy.activeSelf);
             Assert.True(Match.CurrentScore > score);
             Assert.True(beam.activeSelf);
-            Assert.Equal(onShip, beam.transform.localPosition);
+            Assert.True((beam.transform.localPosition - onShip).magnitude < 0.01f);
         }
 
         [Fact]

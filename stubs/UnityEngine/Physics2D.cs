@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: 2D colliders as axis-aligned boxes around their transforms, and
-// the contacts between them. Nothing moves by physics; only overlaps are found and reported.
+// Stand-in for the Unity engine: 2D colliders as boxes around their transforms, and the contacts
+// between them (boxes turned with their transforms). Nothing moves by physics; only overlaps are
+// found and reported.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -30,6 +31,15 @@ namespace UnityEngine
             float hx = System.Math.Abs(size.x * s.x) / 2f, hy = System.Math.Abs(size.y * s.y) / 2f;
             min = new Vector2(cx - hx, cy - hy);
             max = new Vector2(cx + hx, cy + hy);
+        }
+
+        /// <summary>The box's corners in the world, turned and scaled with its transform: (-,-), (+,-), (-,+), (+,+).</summary>
+        internal Vector2[] Corners()
+        {
+            Vector2[] corners = new Vector2[4];
+            for (int i = 0; i < 4; i++)
+                corners[i] = transform.TransformPoint(new Vector3(offset.x + size.x * ((i & 1) - 0.5f), offset.y + size.y * ((i >> 1) - 0.5f), 0f));
+            return corners;
         }
 
         /// <summary>The Rigidbody2D on this object or the nearest ancestor, as the engine attaches it.</summary>
@@ -98,18 +108,17 @@ namespace UnityEngine
             }
 
             List<Rigidbody2D> bodies = colliders.ConvertAll(c => c.Body);
+            List<Vector2[]> corners = colliders.ConvertAll(c => c.Corners());
             List<(Collider2D a, Collider2D b, bool stay)> found = new List<(Collider2D, Collider2D, bool)>();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>(new PairComparer());
             for (int i = 0; i < colliders.Count; i++)
             {
-                colliders[i].Box(out Vector2 minA, out Vector2 maxA);
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Rigidbody2D ba = bodies[i], bb = bodies[j];
                     if (ba == null && bb == null) continue;
                     if (ba != null && ReferenceEquals(ba, bb)) continue; // parts of one body
-                    colliders[j].Box(out Vector2 minB, out Vector2 maxB);
-                    if (minA.x >= maxB.x || minB.x >= maxA.x || minA.y >= maxB.y || minB.y >= maxA.y) continue;
+                    if (!Overlap(corners[i], corners[j])) continue;
                     Collider2D a = colliders[i], b = colliders[j];
                     bool was = touching.Contains((a, b)) || touching.Contains((b, a));
                     now.Add((a, b));
@@ -135,6 +144,22 @@ namespace UnityEngine
                     if (a.Live && b.Live) Deliver(b, message, new Collision2D(a));
                 }
             }
+        }
+
+        // Two boxes overlap unless they lie apart along the direction of one of their edges.
+        static bool Overlap(Vector2[] a, Vector2[] b)
+        {
+            foreach (Vector2[] box in new[] { a, b })
+            {
+                foreach (Vector2 axis in new[] { box[1] - box[0], box[2] - box[0] })
+                {
+                    float minA = float.MaxValue, maxA = float.MinValue, minB = float.MaxValue, maxB = float.MinValue;
+                    foreach (Vector2 p in a) { float d = p.x * axis.x + p.y * axis.y; minA = System.Math.Min(minA, d); maxA = System.Math.Max(maxA, d); }
+                    foreach (Vector2 p in b) { float d = p.x * axis.x + p.y * axis.y; minB = System.Math.Min(minB, d); maxB = System.Math.Max(maxB, d); }
+                    if (minA >= maxB || minB >= maxA) return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>Drops a collider's contacts (it was switched off).</summary>
