@@ -8,8 +8,11 @@ namespace Host
 {
     public static class Game
     {
-        /// <summary>Starts the program afresh, as a player launching it, with its data under dataPath; at another scene than 0, as the editor plays it.</summary>
-        public static void Start(string dataPath, int scene = 0)
+        /// <summary>
+        /// Starts the program afresh, as a player launching it, with its data under dataPath; at another
+        /// scene than 0, as the editor plays it; cheats ticks TheBrain.CheatsOn, as a test build's scene does.
+        /// </summary>
+        public static void Start(string dataPath, int scene = 0, bool cheats = false)
         {
             Engine.Reset();
             Input.Reset();
@@ -33,6 +36,7 @@ namespace Host
                 SceneManager.LoadSceneAsync(scene); // over the first frames, as the splash's load is
             }
             else SceneManager.LoadScene(0);
+            TelraVan.TheBrain.control.CheatsOn = cheats;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Host
         {
             string dataPath = args.Length > 0 && !args[0].StartsWith("--") ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
             int scene = Array.IndexOf(args, "--scene");
-            Game.Start(dataPath, scene >= 0 ? int.Parse(args[scene + 1]) : 0);
+            Game.Start(dataPath, scene >= 0 ? int.Parse(args[scene + 1]) : 0, Array.IndexOf(args, "--cheats") >= 0);
             string line;
             while (!UnityEngine.Engine.QuitRequested && (line = Console.In.ReadLine()) != null)
             {

@@ -14,11 +14,11 @@ namespace Tests
         public readonly string DataPath;
         public readonly StringWriter Output = new StringWriter();
 
-        public Play(string dataPath = null, int scene = 0)
+        public Play(string dataPath = null, int scene = 0, bool cheats = false)
         {
             DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "tests-" + Path.GetRandomFileName());
             Debug.Sink = line => Output.WriteLine(line);
-            Game.Start(DataPath, scene);
+            Game.Start(DataPath, scene, cheats);
         }
 
         /// <summary>Runs typed commands, as a player types them; returns what they printed.</summary>
