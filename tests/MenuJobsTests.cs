@@ -38,6 +38,7 @@ namespace Tests
             Assert.Equal("Play (Mandarin)", Label(menu.PlayButton));
             play.Do(ToOptions);
             Assert.Same(TheBrain.control.ChineseFont, play.Find<TextMeshProUGUI>("LanguageLabel").font);
+            Assert.Equal("Language (Mandarin)", play.Find<UnityEngine.UI.Text>("LanguageLabelText").text);
 
             menu = new Play(play.DataPath).ToStartMenu().Find<BasicMenuScript>();
             Assert.False(menu.LanguageScreen.activeSelf);

@@ -294,6 +294,7 @@ namespace Host
             ChangeFontFullScript fonts = label.gameObject.AddComponent<ChangeFontFullScript>();
             fonts.ThisTMP = label;
             fonts.ThisText = Host.Build.Obj<Text>("LanguageLabelText", language);
+            Say(fonts.ThisText.gameObject.AddComponent<TextLanguageChanger>(), "Language");
             fonts.PerformInUpdate = true;
             menu.OptionsGenSubTitlesToggle = Toggle("OptionsGenSubTitlesToggle", general, VibrationToggle.ToggleType.Subtitles, "Subtitles");
 
