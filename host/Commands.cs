@@ -83,16 +83,22 @@ namespace Host
             Input.SetAxis("MouseAxis2", 0f);
         }
 
-        /// <summary>Clicks the active object of that name: the pointer goes over it, rests, presses and lets go.</summary>
+        /// <summary>
+        /// Clicks the active object of that name: the pointer moves onto it (its place on the main
+        /// camera's screen), rests, presses and lets go; the click goes to the button on it or up
+        /// its parents, as the engine's does.
+        /// </summary>
         static void Click(string name, TextWriter output)
         {
             GameObject go = Engine.AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy);
             if (go == null) { output.WriteLine("no active object named " + name); return; }
+            MouseTo(Camera.main != null ? Camera.main.WorldToScreenPoint(go.transform.position) : go.transform.position);
             Engine.SendToObject(go, "OnMouseOver");
             Engine.Frames(10); // the pointer rests on it a moment before the press, as a player's does
             Engine.SendToObject(go, "OnMouseDown");
             Engine.SendToObject(go, "OnMouseUp");
-            Button button = go.GetComponent<Button>();
+            Button button = null;
+            for (Transform t = go.transform; t != null && button == null; t = t.parent) button = t.GetComponent<Button>();
             if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
             Toggle toggle = go.GetComponent<Toggle>();
             if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;

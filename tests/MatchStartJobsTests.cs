@@ -67,6 +67,11 @@ namespace Tests
             play.Do(Nudge("UIVertical", -1));
             Assert.Equal(TheBrain.GameMode.Survival, TheBrain.control.CurrentGameMode);
             Assert.Equal("Survival", menu.ModeTitleTMP.text);
+
+            play.Do(Nudge("UIVertical", 1).Concat(Nudge("UIVertical", 1)).Append("click P1ShipButtonRightArrow").ToArray()); // back on the ship row, the mouse on its arrows
+            Assert.Equal(1, TheBrain.control.P1Ship);
+            play.Do("click P1ShipButtonLeftArrow");
+            Assert.Equal(0, TheBrain.control.P1Ship);
         }
 
         [Fact]

@@ -151,6 +151,8 @@ namespace Tests
         {
             Play play = new Play().ToStartMenu();
             play.Do(ToOptions.Append("press NextRight").Append("frames 30").ToArray());
+            play.Do(Keys("down", "left")); // the master slider, a tenth down by the engine's move
+            Assert.Equal(("90%", 0.9f), (play.Find<TextMeshProUGUI>("MainMasterVolSliderPercentTMP").text, ZPlayerPrefs.GetFloat("MasterVol")));
             play.Do("drag MainMasterVolSlider 0.5", "drag MainMusicVolSlider 0.1", "drag MainSFXVolSlider 0", "drag MainVoiceVolSlider 0.25");
             Assert.Equal(new[] { 0.5f, 0.1f, 0f }, new[] { "MasterVol", "MusicVol", "SFXVol" }.Select(ZPlayerPrefs.GetFloat));
             TheBrain.control.MasterMixer.GetFloat("MasterVolume", out float master);

@@ -17,7 +17,7 @@ namespace Tests
 
         static Play ToOptionsTab(Play play, int tabsRight)
         {
-            play.Do("click OptionsButton", "frames 30");
+            play.Do(Nudge("UIVertical", -1).Concat(Nudge("UIVertical", -1)).Append("press Select").Append("frames 30").ToArray());
             for (int i = 0; i < tabsRight; i++) play.Do("press NextRight", "frames 30");
             return play;
         }
@@ -69,11 +69,12 @@ namespace Tests
         {
             Play play = ToOptionsTab(new Play().ToStartMenu(), 3);
             BasicMenuScript menu = play.Find<BasicMenuScript>();
-            play.Do("drag AxisSlider 0.5", "click RedefineKeysButton");
+            play.Do("drag AxisSlider 0.5");
+            play.Do(Nudge("UIVertical", -1).Concat(Nudge("UIVertical", -1)).Append("press Select").ToArray()); // the slider, then the engine's move down to Redefine keys
             Assert.Equal("0.50", menu.AxisSlider.GetComponent<VolumeSliderScript>().PercentageTMP.text);
-            play.Do("click ControlMapperButton");
+            play.Do(Nudge("UIVertical", -1).Append("press Select").ToArray());
             Assert.False(menu.ControlMapperCanvasGO.activeSelf); // not with the keyboard
-            play.Do("mouse 400 300", "click ControlMapperButton");
+            play.Do("click ControlMapperButton");
             Assert.True(menu.ControlMapperCanvasGO.activeSelf);
 
             play = new Play(play.DataPath).ToStartMenu();
@@ -201,7 +202,7 @@ namespace Tests
             play.Do("click NewGameBut", "click NewGameYesBut", "seconds 2"); // slots 0 and 1, playing 1
             play = new Play(play.DataPath).ToStartMenu();
             MainMenuControllerScript legacy = play.Find<MainMenuControllerScript>();
-            play.Do("click LoadGameBut", "frames 5");
+            play.Do("mouse 960 540", "press Accelerate", "click LoadGameBut", "frames 5"); // the pointer already on the button, the keyboard in use
             Assert.Equal(new[] { "Save0", "Save1" }, legacy.SaveHolderButtonList.Select(b => b.name));
             Assert.Equal("Save1", EventSystem.current.currentSelectedGameObject.name); // the slot last played
             play.Do("press DeleteItem", "frames 2");

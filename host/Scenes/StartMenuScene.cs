@@ -147,6 +147,7 @@ namespace Host
             for (int p = 1; p <= 2; p++)
             {
                 Transform side = Host.Build.Obj("P" + p + "Side", screen).transform;
+                side.localPosition = new Vector3(p == 1 ? -4f : 4f, 0f, 0f); // player 1 on the left, player 2 on the right
                 bool coop = p == 2;
                 Put(menu, side, $"P{p}ShipImage P{p}ShipNameTMP AIPilotP{p}TMP P{p}ReadyButtonTMP P{p}CentreTMP !P{p}ShipLocked");
                 Label(coop ? menu.P2ShipLocked : menu.P1ShipLocked, "Locked");
@@ -190,6 +191,7 @@ namespace Host
             foreach (bool right in new[] { false, true })
             {
                 ArrowOnOffScript arrow = Host.Build.Image(button.name + (right ? "RightArrow" : "LeftArrow"), button.transform).gameObject.AddComponent<ArrowOnOffScript>();
+                arrow.transform.localPosition = new Vector3(right ? 1.5f : -1.5f, mode ? -1.5f : 0f, 0f); // either side of its row, the mode row below the ship's
                 arrow.IsCoop = coop;
                 arrow.IsRight = right;
                 arrow.IsGameMode = mode;
@@ -395,6 +397,12 @@ namespace Host
             ControlMapperButtonScript open = Button<ControlMapperButtonScript>("ControlMapperButton", menu.OptionsControlsGO.transform, "Map controls");
             open.thisCM = menu.ThisCM;
             open.mainMenuController = menu;
+            // The Controls page leaves its stick moves to the engine's UI module: the sensitivity
+            // slider, Redefine keys and this button, one below the other.
+            Button mapper = open.GetComponent<Button>(), redefine = menu.OptionsControlsGO.GetComponentInChildren<Button>();
+            menu.AxisSlider.navigation = new Navigation { selectOnDown = redefine };
+            redefine.navigation = new Navigation { selectOnUp = menu.AxisSlider, selectOnDown = mapper };
+            mapper.navigation = new Navigation { selectOnUp = redefine };
         }
 
         // ---- the legacy save-slot menu ----

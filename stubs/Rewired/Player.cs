@@ -12,12 +12,21 @@ namespace Rewired
     /// </summary>
     internal sealed class ButtonState
     {
-        int down = -1, up = -1;
+        int down = -1, up = -1, taken = -1;
 
         static int Next => Time.frameCount + 1;
         public bool Held => down <= Time.frameCount && Time.frameCount < up;
         public bool Down => down == Time.frameCount;
         public bool Up => up == Time.frameCount;
+
+        /// <summary>Whether a script read this frame's "down" (GetButtonDown): the UI input module leaves that press to it.</summary>
+        public bool Taken => taken == Time.frameCount;
+
+        public bool Take()
+        {
+            if (Down) taken = Time.frameCount;
+            return Down;
+        }
 
         public void Hold()
         {
@@ -54,7 +63,7 @@ namespace Rewired
         public int id { get; }
 
         public bool GetButton(string actionName) => buttons.TryGetValue(actionName, out ButtonState b) && b.Held;
-        public bool GetButtonDown(string actionName) => buttons.TryGetValue(actionName, out ButtonState b) && b.Down;
+        public bool GetButtonDown(string actionName) => buttons.TryGetValue(actionName, out ButtonState b) && b.Take();
         public bool GetButtonUp(string actionName) => buttons.TryGetValue(actionName, out ButtonState b) && b.Up;
 
         public bool GetAnyButtonDown()
