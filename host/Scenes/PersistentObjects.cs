@@ -435,7 +435,7 @@ namespace Host
     /// </summary>
     public class BossClip : MonoBehaviour
     {
-        public float Beat = 0.4f;
+        public float Beat = 1f;
         int phase, step;
         float time;
 
