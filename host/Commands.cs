@@ -97,8 +97,7 @@ namespace Host
             Engine.Frames(10); // the pointer rests on it a moment before the press, as a player's does
             Engine.SendToObject(go, "OnMouseDown");
             Engine.SendToObject(go, "OnMouseUp");
-            Button button = null;
-            for (Transform t = go.transform; t != null && button == null; t = t.parent) button = t.GetComponent<Button>();
+            Button button = go.transform.GetComponentInParent<Button>();
             if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
             Toggle toggle = go.GetComponent<Toggle>();
             if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;

@@ -43,18 +43,7 @@ namespace UnityEngine
         }
 
         /// <summary>The Rigidbody2D on this object or the nearest ancestor, as the engine attaches it.</summary>
-        internal Rigidbody2D Body
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody2D rb = t.gameObject.GetComponent<Rigidbody2D>();
-                    if (rb != null) return rb;
-                }
-                return null;
-            }
-        }
+        internal Rigidbody2D Body => GetComponentInParent<Rigidbody2D>();
 
         // The engine's disable message: a collider switched off (or its object deactivated) leaves
         // its contacts, so it touches anew when it comes back.
@@ -149,15 +138,14 @@ namespace UnityEngine
         // Two boxes overlap unless they lie apart along the direction of one of their edges.
         static bool Overlap(Vector2[] a, Vector2[] b)
         {
-            foreach (Vector2[] box in new[] { a, b })
+            for (int k = 0; k < 4; k++) // the two edge directions of a, then of b
             {
-                foreach (Vector2 axis in new[] { box[1] - box[0], box[2] - box[0] })
-                {
-                    float minA = float.MaxValue, maxA = float.MinValue, minB = float.MaxValue, maxB = float.MinValue;
-                    foreach (Vector2 p in a) { float d = p.x * axis.x + p.y * axis.y; minA = System.Math.Min(minA, d); maxA = System.Math.Max(maxA, d); }
-                    foreach (Vector2 p in b) { float d = p.x * axis.x + p.y * axis.y; minB = System.Math.Min(minB, d); maxB = System.Math.Max(maxB, d); }
-                    if (minA >= maxB || minB >= maxA) return false;
-                }
+                Vector2[] box = k < 2 ? a : b;
+                Vector2 axis = box[1 + k % 2] - box[0];
+                float minA = float.MaxValue, maxA = float.MinValue, minB = float.MaxValue, maxB = float.MinValue;
+                foreach (Vector2 p in a) { float d = p.x * axis.x + p.y * axis.y; minA = System.Math.Min(minA, d); maxA = System.Math.Max(maxA, d); }
+                foreach (Vector2 p in b) { float d = p.x * axis.x + p.y * axis.y; minB = System.Math.Min(minB, d); maxB = System.Math.Max(maxB, d); }
+                if (minA >= maxB || minB >= maxA) return false;
             }
             return true;
         }
