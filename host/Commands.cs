@@ -72,15 +72,23 @@ namespace Host
             }
         }
 
-        /// <summary>Moves the pointer: for one frame the mouse axes hold the move, as a real mouse's do.</summary>
+        /// <summary>
+        /// Moves the pointer: for one frame the mouse axes hold the move, as a real mouse's do, both
+        /// the engine's and Rewired's (player 0's MouseHorizontal/MouseVertical, from the mouse).
+        /// </summary>
         static void MouseTo(Vector3 to)
         {
-            Input.SetAxis("MouseAxis1", to.x - Input.mousePosition.x);
-            Input.SetAxis("MouseAxis2", to.y - Input.mousePosition.y);
+            Vector3 move = to - Input.mousePosition;
+            Input.SetAxis("MouseAxis1", move.x);
+            Input.SetAxis("MouseAxis2", move.y);
+            ReInput.Host.SetAxis("MouseHorizontal", move.x, 0, ReInput.Host.Mouse);
+            ReInput.Host.SetAxis("MouseVertical", move.y, 0, ReInput.Host.Mouse);
             Input.mousePosition = to;
             Engine.Frame();
             Input.SetAxis("MouseAxis1", 0f);
             Input.SetAxis("MouseAxis2", 0f);
+            ReInput.Host.SetAxis("MouseHorizontal", 0f);
+            ReInput.Host.SetAxis("MouseVertical", 0f);
         }
 
         /// <summary>

@@ -69,13 +69,15 @@ namespace Tests
         {
             Play play = ToOptionsTab(new Play().ToStartMenu(), 3);
             BasicMenuScript menu = play.Find<BasicMenuScript>();
-            play.Do("drag AxisSlider 0.5");
+            play.Do("drag AxisSlider 0.5", "mouse 100 100"); // the mouse used once
             play.Do(Nudge("UIVertical", -1).Concat(Nudge("UIVertical", -1)).Append("press Select").ToArray()); // the slider, then the engine's move down to Redefine keys
             Assert.Equal("0.50", menu.AxisSlider.GetComponent<VolumeSliderScript>().PercentageTMP.text);
             play.Do(Nudge("UIVertical", -1).Append("press Select").ToArray());
             Assert.False(menu.ControlMapperCanvasGO.activeSelf); // not with the keyboard
-            play.Do("click ControlMapperButton");
+            Assert.Equal(ControlTypeDetectScript.CurrentControllerType.keys, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
+            play.Do("click ControlMapperButton"); // the mouse again
             Assert.True(menu.ControlMapperCanvasGO.activeSelf);
+            Assert.Equal(ControlTypeDetectScript.CurrentControllerType.mouse, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
 
             play = new Play(play.DataPath).ToStartMenu();
             ControlTypeDetectScript controls = ControlTypeDetectScript.controlDetectStatic;
