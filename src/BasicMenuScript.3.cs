@@ -26,6 +26,7 @@ namespace TelraVan
                     // two are kept mutually exclusive here.
                     if (!LanguageScreen.activeSelf)
                     {
+                        bool quitPanelWasOpen = QuitPanelGO.activeSelf;
                         // Leaving the mouse for a pad or keyboard: restore the highlight on the
                         // remembered menu button so there is a visible cursor again.
                         if (LastControllerType == ControlTypeDetectScript.CurrentControllerType.mouse 
@@ -87,8 +88,7 @@ namespace TelraVan
                                     }
                                 }
                                 // Select is read here for the Yes or No button. The Select block
-                                // further down also runs in the same frame on
-                                // CurrentSelectedMenuButton.
+                                // further down is skipped in a frame where the panel was open.
                                 if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetButtonDown("Select"))
                                 {
                                     if (EventSystem.current.currentSelectedGameObject == QuitPanelNoButton.gameObject)
@@ -136,7 +136,7 @@ namespace TelraVan
                             EventSystem.current.SetSelectedGameObject(null);
                             EventSystem.current.SetSelectedGameObject(SelectButtonFromNumber(CurrentSelectedMenuButton).gameObject);
                         }
-                            if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetButtonDown("Select"))
+                            if (!quitPanelWasOpen && ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetButtonDown("Select"))
                         {
                             // The indices are fixed: 0 Play, 1 Progress, 2 Options, 3 Quit. The
                             // same numbers are used when returning from each sub-screen, for

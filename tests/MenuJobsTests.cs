@@ -80,8 +80,10 @@ namespace Tests
             play.Do(Keys("down", "down", "down", "press Select", "frames 30"));
             Assert.True(menu.QuitPanelGO.activeSelf);
             Assert.Same(menu.QuitPanelNoButton.gameObject, EventSystem.current.currentSelectedGameObject);
+            int heard = AudioSource.Played.Count;
             play.Do("press Select", "frames 30");
             Assert.False(menu.QuitPanelGO.activeSelf);
+            Assert.DoesNotContain(AudioSource.Played.Skip(heard), p => p.clip == TheBrain.control.ButtonPressedAudioClip.name); // No's sound alone
             Assert.True(menu.QuitButton.interactable);
             Assert.False(Engine.QuitRequested);
 
