@@ -103,13 +103,13 @@ namespace TelraVan
         }
         private void P2ShipSelectUp()
         {
-            if (!JustChangedMenuButton && (CurrentSelectedP2ShipSelectorButton > 0))
+            if (!JustChangedMenuButtonP2 && (CurrentSelectedP2ShipSelectorButton > 0))
             {
                 control.ReleaseReusableAudioSourceInStartMenu(control.ButtonSelectedAudioClip, transform, 1f, control.MidVol);
                 CurrentSelectedP2ShipSelectorButton--;
                 EventSystem.current.SetSelectedGameObject(null, null);
-                // The P2 index is looked up with isCoop false, so it picks from the P1 buttons.
-                EventSystem.current.SetSelectedGameObject(ShipSelButtonFromNumber(CurrentSelectedP2ShipSelectorButton, false).gameObject, null);
+                // The P2 index is looked up with isCoop true, so it picks from the P2 buttons.
+                EventSystem.current.SetSelectedGameObject(ShipSelButtonFromNumber(CurrentSelectedP2ShipSelectorButton, true).gameObject, null);
 
                 JustChangedMenuButtonP2 = true;
                 StopCoroutine(ChangeMenuButtonP2Co());
@@ -118,14 +118,14 @@ namespace TelraVan
         }
         public void P2ShipSelectDown()
         {
-            // This guard reads JustChangedMenuButton, but the delay below sets
-            // JustChangedMenuButtonP2, so P2 moves are held back only by the P1 delay flag.
-            if (!JustChangedMenuButton && (CurrentSelectedP2ShipSelectorButton < 2))
+            // This guard reads JustChangedMenuButtonP2, the flag the delay below sets,
+            // so P2 moves are held back by the P2 delay flag.
+            if (!JustChangedMenuButtonP2 && (CurrentSelectedP2ShipSelectorButton < 1))
             {
                 control.ReleaseReusableAudioSourceInStartMenu(control.ButtonSelectedAudioClip, transform, 1f, control.MidVol);
                 CurrentSelectedP2ShipSelectorButton++;
                 EventSystem.current.SetSelectedGameObject(null, null);
-                EventSystem.current.SetSelectedGameObject(ShipSelButtonFromNumber(CurrentSelectedP2ShipSelectorButton, false).gameObject, null);
+                EventSystem.current.SetSelectedGameObject(ShipSelButtonFromNumber(CurrentSelectedP2ShipSelectorButton, true).gameObject, null);
 
                 JustChangedMenuButtonP2 = true;
                 StopCoroutine(ChangeMenuButtonP2Co());
