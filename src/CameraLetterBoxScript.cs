@@ -64,7 +64,7 @@ public class CameraLetterBoxScript : MonoBehaviour
     private void SetResRatioLetterbox()
     {
         // if it is too tall...  add padding at bottom and top
-        if ( scaleHeight < 1.0f || isLetterboxed)
+        if ( scaleHeight < 1.0f || (isLetterboxed && scaleHeight <= 1.0f))
         {
             Rect rect = thisCamera.rect;
             rect.width = 1.0f;
