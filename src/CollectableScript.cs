@@ -415,8 +415,8 @@ namespace TelraVan
 						break;
 
 					case TheBrain.CollectableType.AmmoLarge:
-						// The cap test uses +10 while the uncapped branch adds 50.
-						if(TheBrain.control.CurrentP1Ammo+10 > TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxAmmo)
+						// The cap test and the uncapped branch both use 50.
+						if(TheBrain.control.CurrentP1Ammo+50 > TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxAmmo)
 						{TheBrain.control.CurrentP1Ammo=TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxAmmo;}
 						else
 						{TheBrain.control.CurrentP1Ammo=TheBrain.control.CurrentP1Ammo+50;}
@@ -442,8 +442,8 @@ namespace TelraVan
 						break;
 
 					case TheBrain.CollectableType.FuelLarge:
-						// The cap test uses +10 while the uncapped branch adds 50.
-						if(TheBrain.control.CurrentP1Fuel+10 > TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxFuel)
+						// The cap test and the uncapped branch both use 50.
+						if(TheBrain.control.CurrentP1Fuel+50 > TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxFuel)
 						{TheBrain.control.CurrentP1Fuel=TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].MaxFuel;}
 						else
 						{TheBrain.control.CurrentP1Fuel=TheBrain.control.CurrentP1Fuel+50;}
@@ -964,7 +964,7 @@ namespace TelraVan
 						break;
 
 					case TheBrain.CollectableType.AmmoLarge:					//GIve player current Ammo
-						if(TheBrain.control.CurrentP2Ammo+10 > TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxAmmo)
+						if(TheBrain.control.CurrentP2Ammo+50 > TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxAmmo)
 						{TheBrain.control.CurrentP2Ammo=TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxAmmo;}
 						else
 						{TheBrain.control.CurrentP2Ammo=TheBrain.control.CurrentP2Ammo+50;}
@@ -988,7 +988,7 @@ namespace TelraVan
 						break;
 
 					case TheBrain.CollectableType.FuelLarge:
-						if(TheBrain.control.CurrentP2Fuel+10 > TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxFuel)
+						if(TheBrain.control.CurrentP2Fuel+50 > TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxFuel)
 						{TheBrain.control.CurrentP2Fuel=TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].MaxFuel;}
 						else
 						{TheBrain.control.CurrentP2Fuel=TheBrain.control.CurrentP2Fuel+50;}

@@ -182,6 +182,9 @@ namespace Tests
             Assert.Equal(credits + 1, Brain._dataToSave.Credits);
 
             play = new Play().ToMatch();
+            Brain.CurrentP1Ammo = Ship(1).MaxAmmo - 20;
+            PickUp(play, Brain.AmmoLargeDropsPool, 0);
+            Assert.Equal(Ship(1).MaxAmmo, Brain.CurrentP1Ammo);
             credits = Brain._dataToSave.Credits;
             PickUp(play, Brain.CoinDropsPool, 0);
             Assert.False(AnyActive(Brain.CoinDropsPool));
