@@ -612,8 +612,8 @@ namespace TelraVan
 
                 if (contToRemove != null)
                 {
-                    PlayerExtra.controllers.AddController(contToRemove, true);
                     CurrentActiveCoopPlayer.controllers.RemoveController(contToRemove);
+                    PlayerExtra.controllers.AddController(contToRemove, true);
                     Debug.Log("Removed Cont Id from coop player: " + CoopPlayersLastControllerID);
                 }
             }
@@ -1092,7 +1092,7 @@ namespace TelraVan
                             }
                             else if (ReInput.controllers.GetLastActiveController().name == "Sony DualShock 4")
                             {
-                                if (isCoop && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
+                                if (isCoop && CurrentActiveCoopPlayer.controllers.Joysticks.Count > 0 && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
                                 {
                                     pass = true;
                                 }
@@ -1144,7 +1144,7 @@ namespace TelraVan
                             }
                             else if (ReInput.controllers.GetLastActiveController().name == "Pro Controller")
                             {
-                                if (isCoop && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
+                                if (isCoop && CurrentActiveCoopPlayer.controllers.Joysticks.Count > 0 && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
                                 {
                                     pass = true;
                                 }
@@ -1194,7 +1194,7 @@ namespace TelraVan
                             }
                             else if (ReInput.controllers.GetLastActiveController().name == "Xbox One Controller" || ReInput.controllers.GetLastActiveController().name == "Xbox One Controller (Win 10+)")
                             {
-                                if (isCoop && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
+                                if (isCoop && CurrentActiveCoopPlayer.controllers.Joysticks.Count > 0 && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
                                 {
                                     pass = true;
                                 }
@@ -1239,7 +1239,7 @@ namespace TelraVan
                             }
                             else if (ReInput.controllers.GetLastActiveController().hardwareName == "XInput Gamepad" || ReInput.controllers.GetLastActiveController().name == "Xbox 360 Controller")
                             {
-                                if (isCoop && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
+                                if (isCoop && CurrentActiveCoopPlayer.controllers.Joysticks.Count > 0 && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
                                 {
                                     pass = true;
                                 }
@@ -1283,7 +1283,7 @@ namespace TelraVan
                             }
                             else
                             {
-                                if (isCoop && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
+                                if (isCoop && CurrentActiveCoopPlayer.controllers.Joysticks.Count > 0 && (ReInput.controllers.GetLastActiveController() == CurrentActiveCoopPlayer.controllers.Joysticks[0]))
                                 {
                                     pass = true;
                                 }

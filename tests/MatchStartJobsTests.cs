@@ -165,6 +165,16 @@ namespace Tests
             Assert.False(brain.P2RelaunchTMP.gameObject.activeInHierarchy);
         }
 
+        [Fact]
+        public void WithPlayerTwoOnTheKeyboardAPadPluggedInLaterIsPlayerOnes()
+        {
+            Play play = new Play();
+            ToShipSelect(play);
+            play.Do("hold SpawnP2", "seconds 2.5", "release SpawnP2", "seconds 1", "pad plug xbox", "frames 3", "press UIVertical 1 pad", "frames 5");
+            Assert.True(ControlTypeDetectScript.controlDetectStatic.isCoop);
+            Assert.Equal(ControlTypeDetectScript.CurrentControllerType.xbox, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
+        }
+
         // ---- 16. Level start ----
 
         [Fact]
