@@ -73,6 +73,7 @@ namespace TelraVan
                 control.SteamLeaderboardsLoadingScreen.SetActive(false);
 
                 CheckScoreBasedAchievements();
+                bool isNewHighScore = false;
 
 
                 switch (control.CurrentGameMode)
@@ -84,6 +85,7 @@ namespace TelraVan
                             if (CurrentScore > control._dataToSave.HiScoreProtectMother)
                             {
                                 control._dataToSave.HiScoreProtectMother = CurrentScore;
+                                isNewHighScore = true;
                             }
                             
                             if (control.IsSteamVersion)
@@ -97,6 +99,7 @@ namespace TelraVan
                             if (CurrentScore > control._dataToSave.HiScoreCoopProtectMother)
                             {
                                 control._dataToSave.HiScoreCoopProtectMother = CurrentScore;
+                                isNewHighScore = true;
                             }
                             
                             if (control.IsSteamVersion)
@@ -123,6 +126,7 @@ namespace TelraVan
                             if (CurrentScore > control._dataToSave.HiScoreSurvival)
                             {
                                 control._dataToSave.HiScoreSurvival = CurrentScore;
+                                isNewHighScore = true;
                                 // In Survival the score is uploaded only when it beats the stored
                                 // best, while ProtectMother uploads every run.
                                 if (control.IsSteamVersion)
@@ -138,6 +142,7 @@ namespace TelraVan
                             if (CurrentScore > control._dataToSave.HiScoreCoopSurvival)
                             {
                                 control._dataToSave.HiScoreCoopSurvival = CurrentScore;
+                                isNewHighScore = true;
                                 if (control.IsSteamVersion)
                                 {
                                     SteamLeaderboardsUI.UploadScore(control.LBSur2PName, CurrentScore);
@@ -164,6 +169,7 @@ namespace TelraVan
                             if (CurrentScore > control._dataToSave.HiScoreToTheDeath)
                             {
                                 control._dataToSave.HiScoreToTheDeath = CurrentScore;
+                                isNewHighScore = true;
                             }
                             
 
@@ -181,6 +187,7 @@ namespace TelraVan
                             if (CurrentScoreP2 > control._dataToSave.HiScoreToTheDeath)
                             {
                                 control._dataToSave.HiScoreToTheDeath = CurrentScoreP2;
+                                isNewHighScore = true;
                             }
 
                             control.ScoreNumberTMP.text = CurrentScoreP2.ToString();
@@ -207,7 +214,7 @@ namespace TelraVan
                 {
                     control.SteamLeaderboardsGOPanel.SetActive(false);
                     control.SteamLeaderboardsLoadingScreen.SetActive(false);
-                    if (CurrentScore > control._dataToSave.HiScoreProtectMother)
+                    if (isNewHighScore)
                     {
                         control.NewHighScoreTMP.text = control.CurrentLanguageStringHolder.NewHighScore;
                     }
