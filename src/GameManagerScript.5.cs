@@ -7,6 +7,9 @@ namespace TelraVan{
 public partial class GameManagerScript : MonoBehaviour
 {
 
+	private Coroutine relaunchP1Routine;
+	private Coroutine relaunchP2Routine;
+
 	/// <summary>
 	/// Runs only in co-op, and only relaunches a ship while its partner still flies.
 	/// </summary>
@@ -36,7 +39,7 @@ public partial class GameManagerScript : MonoBehaviour
 						// coroutine, so it stops nothing; only the isRelaunching guard keeps a
 						// second countdown from starting.
 						StopCoroutine(RelaunchP1Co());
-						StartCoroutine(RelaunchP1Co());
+						relaunchP1Routine = StartCoroutine(RelaunchP1Co());
 
 					}
 					
@@ -54,7 +57,7 @@ public partial class GameManagerScript : MonoBehaviour
 						TheBrain.control.P2RelaunchTMP.gameObject.SetActive(true);
 						isRelaunching = true;
 						StopCoroutine(RelaunchP2Co());
-						StartCoroutine(RelaunchP2Co());
+						relaunchP2Routine = StartCoroutine(RelaunchP2Co());
 
 					}
 				
@@ -80,8 +83,8 @@ public partial class GameManagerScript : MonoBehaviour
 				if(!TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship].gameObject.activeSelf &&
 				!TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship].gameObject.activeSelf)
 				{
-					StopCoroutine(RelaunchP1Co());
-					StopCoroutine(RelaunchP2Co());
+					if(relaunchP1Routine != null) StopCoroutine(relaunchP1Routine);
+					if(relaunchP2Routine != null) StopCoroutine(relaunchP2Routine);
 					TheBrain.control.P1RelaunchTMP.gameObject.SetActive(false);
 					TheBrain.control.P2RelaunchTMP.gameObject.SetActive(false);
 
@@ -156,6 +159,8 @@ public partial class GameManagerScript : MonoBehaviour
 			TheBrain.control.P2RelaunchTMP.text = TheBrain.control.CurrentLanguageStringHolder.RelaunchIn +" "+ currentRelaunchWait;
 
 		}
+		if(!TheBrain.control.IsInGameOver)
+		{
 		for(int i = 0; i < TheBrain.control.P2BombEnderPool.childCount; i++)
 		{
 			if(!TheBrain.control.P2BombEnderPool.GetChild(i).gameObject.activeSelf)
@@ -166,12 +171,16 @@ public partial class GameManagerScript : MonoBehaviour
 			}
 
 		}
+		}
 		TheBrain.control.P2ShipSelector.gameObject.SetActive(false);
 		yield return new WaitForSeconds(0.05f);
+		if(!TheBrain.control.IsInGameOver)
+		{
 		TheBrain.control.P2ShipSelector.gameObject.SetActive(true);
 		CurrentRelaunchWaitMax+=15;
 		isRelaunching = false;
 		TheBrain.control.P2RelaunchTMP.gameObject.SetActive(false);
+		}
 		
 	}
 
