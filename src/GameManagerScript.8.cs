@@ -526,7 +526,7 @@ namespace TelraVan
                         TheBrain.control.P1WinnerLoserTMP.gameObject.SetActive(true);
                         TheBrain.control.P2WinnerLoserTMP.gameObject.SetActive(true);
 
-                        int randomWin = UnityEngine.Random.Range(0, TheBrain.control.P1VoiceFXHolder.WinningList.Count);
+                        int randomWin = UnityEngine.Random.Range(0, TheBrain.control.P2VoiceFXHolder.WinningList.Count);
                         if (TheBrain.control._dataToSave.P2Voice > 0)
                             TheBrain.control.ReleaseReusableAudioSource(TheBrain.control.P2VoiceFXHolder.WinningList[randomWin], this.transform, 1f, TheBrain.control._dataToSave.VoiceVolume);
                     }
