@@ -139,10 +139,9 @@ namespace TelraVan
             if (longTermMemory == this)
             {
                 CheckForSaves();
+                LoadTelraVanGame();
+                LoadKeyMap();
             }
-
-            LoadTelraVanGame();
-            LoadKeyMap();
         }
         public void CheckForSaves()
         {
