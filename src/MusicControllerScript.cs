@@ -79,8 +79,8 @@ namespace TelraVan
                         else
                         {
                             this.MenuMusicAS.volume = MenuASVol;
-                            // In the menu this copies DesiredTrackNumber even if it is not 0.
-                            CurrentTrackNumber = DesiredTrackNumber;
+                            // In the menu the menu track is the one reached.
+                            CurrentTrackNumber = 0;
                         }
                     }
                 }
@@ -129,6 +129,7 @@ namespace TelraVan
             {
                 // While paused, every source fades toward 0. Nothing is stopped, so playback
                 // positions keep advancing.
+                CurrentTrackNumber = -1;
                 if (this.MenuMusicAS.volume > 0)
                 {
                     this.MenuMusicAS.volume -= Time.deltaTime * FadeOutSpeed;
