@@ -171,7 +171,7 @@ namespace TelraVan
                 if (ControlTypeDetectScript.controlDetectStatic.isCoop == false)
                 {
                     //main menu change stuff
-                    if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") < -0.2f)
+                    if (TheBrain.control.PauseQuiYesNoPanel.activeSelf == false && ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") < -0.2f)
                     {
                         if (JustChangedMenuButton == false)
                         {
@@ -208,7 +208,7 @@ namespace TelraVan
                         }
 
                     }
-                    else if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") > 0.2f)
+                    else if (TheBrain.control.PauseQuiYesNoPanel.activeSelf == false && ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") > 0.2f)
                     {
                         if (JustChangedMenuButton == false)
                         {
@@ -431,7 +431,7 @@ namespace TelraVan
                 else
                 {
                     //main menu change stuff
-                    if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") < -0.2f || ControlTypeDetectScript.controlDetectStatic.CurrentActiveCoopPlayer.GetAxis("UIVertical") < -0.2f)
+                    if (TheBrain.control.PauseQuiYesNoPanel.activeSelf == false && (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") < -0.2f || ControlTypeDetectScript.controlDetectStatic.CurrentActiveCoopPlayer.GetAxis("UIVertical") < -0.2f))
                     {
                         if (JustChangedMenuButton == false)
                         {
@@ -463,7 +463,7 @@ namespace TelraVan
                         }
 
                     }
-                    else if (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") > 0.2f || ControlTypeDetectScript.controlDetectStatic.CurrentActiveCoopPlayer.GetAxis("UIVertical") > 0.2f)
+                    else if (TheBrain.control.PauseQuiYesNoPanel.activeSelf == false && (ControlTypeDetectScript.controlDetectStatic.CurrentActivePlayer.GetAxis("UIVertical") > 0.2f || ControlTypeDetectScript.controlDetectStatic.CurrentActiveCoopPlayer.GetAxis("UIVertical") > 0.2f))
                     {
                         if (JustChangedMenuButton == false)
                         {

@@ -204,6 +204,8 @@ namespace Tests
             play.Do("press Pause", "frames 10", "click PauseQuitTMButton");
             Assert.True(brain.PauseQuiYesNoPanel.activeInHierarchy);
             Assert.False(brain.PauseResumeButton.interactable);
+            play.Do(Play.Nudge("UIHorizontal", 1).Concat(Play.Nudge("UIVertical", -1)).ToArray()); // No, then a push down
+            Assert.Same(brain.PauseQuitNoButton.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
             play.Do("click PauseQuitNoButton");
             Assert.False(brain.PauseQuiYesNoPanel.activeInHierarchy);
             Assert.True(brain.PauseMenuUIScreen.activeInHierarchy);
