@@ -25,6 +25,8 @@ namespace TelraVan
         public bool SetCursorWhenNotInteractable = true;
 
         private bool selectLocked;
+
+        private bool mouseHovering;
         #endregion
 
         #region Private Variables
@@ -42,7 +44,7 @@ namespace TelraVan
         }
 
         /// <summary>
-        /// Hover sets a cursor by interactable state and plays the mid note every time, then locks
+        /// Hover sets a cursor by interactable state and plays the mid note once on entering, then locks
         /// OnSelect for 0.1 seconds.
         /// </summary>
         public void OnMouseOver()
@@ -66,6 +68,10 @@ namespace TelraVan
                 Cursor.SetCursor(TheBrain.control.HandCursor, Vector2.zero, CursorMode.Auto);
             }
             
+            if (mouseHovering == true)
+                return;
+            mouseHovering = true;
+
             // Play Mid note because it's not actually selected, just coming near that way - so the sound isn't as confident!
             TheBrain.control.ReleaseReusableAudioSourceInStartMenu(TheBrain.control.ButtonSelectedAudioClip, transform, 1f, TheBrain.control.MidVol);
 
@@ -82,6 +88,7 @@ namespace TelraVan
         /// </summary>
         public void OnMouseExit()
         {
+            mouseHovering = false;
             if (ThisScrollbar != null)
             {
                 if (ThisScrollbar.interactable == true)
