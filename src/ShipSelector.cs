@@ -199,7 +199,7 @@ namespace TelraVan
             
             HitsRemaining = MaxHits;
 
-            if (TheBrain.control.CurrentGameManager != null)
+            if (PlayerShipList != null && PlayerShipList.Count > 0 && TheBrain.control.CurrentGameManager != null)
             {
                 // Shield state is reset to the ship's starting shield, so a shield from a previous
                 // life does not carry over.
