@@ -349,6 +349,10 @@ namespace TelraVan
                 {
                     mainMenuController.CheckIfCurrentShipUnlocked(true);
                 }
+                else
+                {
+                    mainMenuController.CheckIfCurrentShipUnlocked(false);
+                }
             }
             else if (ButtonNumber == 1)
             {
