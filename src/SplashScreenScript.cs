@@ -49,7 +49,7 @@ public class SplashScreenScript : MonoBehaviour
     void Awake()
     {
 	    //check to see if we're an Image (UI obhject)
-	    if (gameObject.GetComponent<SpriteRenderer>() != null)
+	    if (gameObject.GetComponent<Image>() != null)
 	    {
 		    ThisImage = gameObject.GetComponent<Image>();
 		    hasImage = true;
