@@ -724,10 +724,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 					// Inside a prompt, the action is found by substring in this order, and the
 					// first hit wins. A prompt holding several keywords gets the earliest one in
 					// the chain.
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += EnglishRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += EnglishLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -763,10 +763,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = Spanish;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += SpanishRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += SpanishLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -802,10 +802,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = French;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += FrenchRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += FrenchLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -841,10 +841,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = German;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += GermanRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += GermanLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -880,10 +880,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = Italian;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += ItalianRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += ItalianLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -919,10 +919,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = Portuguese;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += PortugueseRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += PortugueseLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -963,10 +963,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				}
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = Mandarin;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += MandarinRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += MandarinLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -1009,10 +1009,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				// so the action is assigned to NewText and the Korean field, which starts with a
 				// space, is appended last.
 				if (OriginalText.Contains("Press a key") == true) {
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText = KoreanRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText = KoreanLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -1054,10 +1054,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				}
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = Russian;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += RussianRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += RussianLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -1100,10 +1100,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				// it, so the action is assigned to NewText and the Japanese field is appended
 				// last.
 				if (OriginalText.Contains("Press a key") == true) {
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText = JapaneseRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText = JapaneseLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
@@ -1140,10 +1140,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				ThisText.font = TheBrain.control.RomanAlphaFontTx;
 				if (OriginalText.Contains("Press a key") == true) {
 					NewText = English;
-					if (OriginalText.Contains("Right") == true) {
+					if (OriginalText.Contains("Right") == true && OriginalText.Contains("Reward") == false) {
 						NewText += EnglishRight;
 					}
-					else if (OriginalText.Contains("Left") == true) {
+					else if (OriginalText.Contains("Left") == true && OriginalText.Contains("Reward") == false) {
 						NewText += EnglishLeft;
 					}
 					else if (OriginalText.Contains("Shoot") == true) {
