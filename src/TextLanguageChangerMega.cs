@@ -31,8 +31,8 @@ namespace TelraVan
 
         /// <summary>
         /// Key that SetCurrentText matches on. It is serialized, so a value stored in the scene is
-        /// the key for the first OnEnable. Start then replaces it with whatever ThisText shows at
-        /// that moment.
+        /// the key for the first OnEnable. Only when it is empty does Start fill it with whatever
+        /// ThisText shows at that moment.
         /// </summary>
         public string OriginalText;
 
@@ -216,12 +216,15 @@ namespace TelraVan
 
         /// <summary>
         /// Start runs after Awake and after the first OnEnable. On an object that starts enabled,
-        /// the first SetLanguage has therefore already used the serialized OriginalText, and the
-        /// key captured here is the text as it stands after that. ThisText must be non-null by now.
+        /// the first SetLanguage has therefore already used the serialized OriginalText, which is
+        /// kept. An empty key is taken from the text as it stands then. ThisText must be non-null by now.
         /// </summary>
         private void Start()
         {
-            OriginalText = ThisText.text;
+            if (string.IsNullOrEmpty(OriginalText))
+            {
+                OriginalText = ThisText.text;
+            }
         }
 
         private void OnEnable()
