@@ -156,9 +156,9 @@ namespace TelraVan
 
 		public override void OnChange()
 		{
-			// Changes arriving during the 0.1 s select lock are dropped, so the preference is not
-			// updated for them.
-			if (!changeLocked && !selectLocked)
+			// Changes are persisted even during the 0.1 s select lock, which only gates the
+			// select sound.
+			if (!changeLocked)
 			{
 				switch (ThisToggleType)
 				{
