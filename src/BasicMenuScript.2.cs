@@ -5,10 +5,8 @@ using UnityEngine.UI;
 
 namespace TelraVan
 {
-	// Token: 0x0200044C RID: 1100
 	public partial class BasicMenuScript : MonoBehaviour
 	{
-		// Token: 0x0600204B RID: 8267 RVA: 0x0015E354 File Offset: 0x0015C554
 		private void OnEnable()
 		{
 			// Each coroutine is stopped before it is started so that re-enabling the menu does not
@@ -18,9 +16,7 @@ namespace TelraVan
 			base.StartCoroutine(this.SetKeysCo());
 			base.StopCoroutine(this.CheckSteamAchievementsCo());
 			base.StartCoroutine(this.CheckSteamAchievementsCo());
-			bool isSteamVersion = TheBrain.control.IsSteamVersion;
-			bool flag = MusicControllerScript.musicControl != null;
-			if (flag)
+			if (MusicControllerScript.musicControl != null)
 			{
 				MusicControllerScript.musicControl.DesiredTrackNumber = 0;
 				MusicControllerScript.musicControl.PauseMusic = false;
@@ -31,8 +27,7 @@ namespace TelraVan
 			TheBrain.control._rewiredStandAloneInputModule.allowMouseInput = true;
 			this.NeedsToSave = false;
 			ControlTypeDetectScript.controlDetectStatic.ClearAllSubs();
-			bool flag2 = TheBrain.control._dataToSave.LanguageType == 0;
-			if (flag2)
+			if (TheBrain.control._dataToSave.LanguageType == 0)
 			{
 				TheBrain.control.HintsPanelGO.SetActive(true);
 			}
@@ -42,8 +37,7 @@ namespace TelraVan
 			}
 			TheBrain.control.SteamLeaderboardsGOPanel.SetActive(false);
 			TheBrain.control.SteamLeaderboardsLoadingScreen.SetActive(false);
-			bool flag4 = !TheBrain.control.IsSteamVersion;
-			if (flag4)
+			if (!TheBrain.control.IsSteamVersion)
 			{
 				this.SteamLeaderboardsButttonPanelGO.SetActive(false);
 			}
@@ -53,8 +47,7 @@ namespace TelraVan
 			}
 			// The first enable only sets the flag. Platinum achievements are checked only when the
 			// menu opens again later.
-			bool basicMenuHasEnabled = TheBrain.control.BasicMenuHasEnabled;
-			if (basicMenuHasEnabled)
+			if (TheBrain.control.BasicMenuHasEnabled)
 			{
 				this.CheckPlatinumAchievements();
 			}
@@ -62,8 +55,7 @@ namespace TelraVan
 			{
 				TheBrain.control.BasicMenuHasEnabled = true;
 			}
-			bool isSteamVersion2 = TheBrain.control.IsSteamVersion;
-			if (isSteamVersion2)
+			if (TheBrain.control.IsSteamVersion)
 			{
 				 TheBrain.control.SteamPanelOnMenuScript.gameObject.transform.position = TheBrain.control.SteamPanelOnScreenTrans.position;
 				TheBrain.control.SteamPanelOnMenuScript.gameObject.SetActive(true);
@@ -78,8 +70,7 @@ namespace TelraVan
 			this.ProgressPanelGO.SetActive(false);
 			// Until a language has been saved, the language screen sits on top and the menu
 			// buttons stay non-interactable.
-			bool flag5 = !TheBrain.control._dataToSave.LangauageHasBeenSet;
-			if (flag5)
+			if (!TheBrain.control._dataToSave.LangauageHasBeenSet)
 			{
 				this.LanguageScreen.SetActive(true);
 				this.MakeMenuButtonsNotInteractable();
@@ -94,8 +85,7 @@ namespace TelraVan
 			TheBrain.control.ClearAllEnemies();
 			// TheBrain.control has already been dereferenced above, so this check cannot protect
 			// those earlier lines.
-			bool flag6 = TheBrain.control != null;
-			if (flag6)
+			if (TheBrain.control != null)
 			{
 				TheBrain.control.CurrentGameManager = null;
 				TheBrain.control.SetCoopOn = false;
@@ -124,20 +114,16 @@ namespace TelraVan
 			this.JustChangedMenuButton = false;
 			this.JustChangedMenuButtonP2 = false;
 			this.SetMenuScreen(TheBrain.MenuScreen.StartMenu);
-			bool flag7 = ControlTypeDetectScript.controlDetectStatic != null;	
-			if (flag7)
+			if (ControlTypeDetectScript.controlDetectStatic != null)
 			{
 				ControlTypeDetectScript.controlDetectStatic.HasSpawned2P = false;
-				bool flag8 = ControlTypeDetectScript.controlDetectStatic._currentDS4 != null && ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.ps4;
-				if (flag8)
+				if (ControlTypeDetectScript.controlDetectStatic._currentDS4 != null && ControlTypeDetectScript.controlDetectStatic._activeControllerType == ControlTypeDetectScript.CurrentControllerType.ps4)
 				{
 					ControlTypeDetectScript.controlDetectStatic._currentDS4.SetLightColor(0f, 0f, 0f, 0f);
 				}
-				bool isCoop = ControlTypeDetectScript.controlDetectStatic.isCoop;
-				if (isCoop)
+				if (ControlTypeDetectScript.controlDetectStatic.isCoop)
 				{
-					bool flag9 = ControlTypeDetectScript.controlDetectStatic._coopPlayerDS4 != null && ControlTypeDetectScript.controlDetectStatic._coopPlayerContType == ControlTypeDetectScript.CurrentControllerType.ps4;
-					if (flag9)
+					if (ControlTypeDetectScript.controlDetectStatic._coopPlayerDS4 != null && ControlTypeDetectScript.controlDetectStatic._coopPlayerContType == ControlTypeDetectScript.CurrentControllerType.ps4)
 					{
 						ControlTypeDetectScript.controlDetectStatic._coopPlayerDS4.SetLightColor(0f, 0f, 0f, 0f);
 					}
@@ -146,8 +132,7 @@ namespace TelraVan
 					ControlTypeDetectScript.controlDetectStatic.UnSetCoopControllersUnSpawnCoopPlayerAndResetContsToP1();
 				}
 				ControlTypeDetectScript.controlDetectStatic.isCoop = false;
-				bool flag10 = ControlTypeDetectScript.controlDetectStatic._activeControllerType != ControlTypeDetectScript.CurrentControllerType.mouse;
-				if (flag10)
+				if (ControlTypeDetectScript.controlDetectStatic._activeControllerType != ControlTypeDetectScript.CurrentControllerType.mouse)
 				{
 					EventSystem.current.SetSelectedGameObject(null, null);
 					// The selection is cleared first so that selecting the button counts as a
@@ -161,8 +146,7 @@ namespace TelraVan
 				}
 				// isCoop was set to false just above, so this branch never runs within this
 				// method.
-				bool isCoop2 = ControlTypeDetectScript.controlDetectStatic.isCoop;
-				if (isCoop2)
+				if (ControlTypeDetectScript.controlDetectStatic.isCoop)
 				{
 					ControlTypeDetectScript.controlDetectStatic.UnSetCoopControllersAndResetContsToP1();
 				}
