@@ -60,10 +60,10 @@ namespace TelraVan
                     // Each clock field below 10 gets a leading zero and the seconds are floored,
                     // so hours 1, minutes 5 and seconds 7.8 become " 01:05:07"; the ToTheDeath
                     // clock is rebuilt here so the game-over screen shows this padded form.
-                    string Minutes = CurrentSecond < 10 ? "0" + Mathf.Floor(CurrentSecond).ToString("F0") : Mathf.Floor(CurrentSecond).ToString("F0");
-                    string Seconds = CurrentMinute < 10 ? "0" + CurrentMinute : CurrentMinute.ToString();
+                    string Seconds = CurrentSecond < 10 ? "0" + Mathf.Floor(CurrentSecond).ToString("F0") : Mathf.Floor(CurrentSecond).ToString("F0");
+                    string Minutes = CurrentMinute < 10 ? "0" + CurrentMinute : CurrentMinute.ToString();
                     string Hour = CurrentHour < 10 ? "0" + CurrentHour : CurrentHour.ToString();
-                    control.ClockTMP.text = " " + Hour + ":" + Seconds + ":" + Minutes;
+                    control.ClockTMP.text = " " + Hour + ":" + Minutes + ":" + Seconds;
                 }
 
                 // The ticking sound object and the Steam leaderboard panels are hidden before the
