@@ -301,7 +301,7 @@ namespace TelraVan
                                 TheBrain.control.MatchLengthUp();
                                 // A length of 100 or more is shown as "--" instead of minutes, so
                                 // 99 reads "Match Length: 99m" and 100 reads "Match Length: --".
-                                if (TheBrain.control.CurrentMatchLength < 100)
+                                if (TheBrain.control.CurrentMatchLength < TheBrain.MaxMatchLength)
                                 {
                                     mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": " + TheBrain.control.CurrentMatchLength.ToString() + "m";
                                 }
@@ -320,7 +320,7 @@ namespace TelraVan
                         if (mainMenuController != null && !mainMenuController.P1Ready && !JustChangedMenuButton)
                         {
                             TheBrain.control.MatchLengthUp();
-                            if (TheBrain.control.CurrentMatchLength < 100)
+                            if (TheBrain.control.CurrentMatchLength < TheBrain.MaxMatchLength)
                             {
                                 mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": " + TheBrain.control.CurrentMatchLength.ToString() + "m";
                             }
@@ -343,7 +343,7 @@ namespace TelraVan
                             if (mainMenuController != null && !mainMenuController.P1Ready && !JustChangedMenuButton)
                             {
                                 TheBrain.control.MatchLengthDown();
-                                if (TheBrain.control.CurrentMatchLength < 100)
+                                if (TheBrain.control.CurrentMatchLength < TheBrain.MaxMatchLength)
                                 {
                                     mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": " + TheBrain.control.CurrentMatchLength.ToString() + "m";
                                 }
@@ -362,7 +362,7 @@ namespace TelraVan
                         if (mainMenuController != null && !mainMenuController.P1Ready && !JustChangedMenuButton)
                         {
                             TheBrain.control.MatchLengthDown();
-                            if (TheBrain.control.CurrentMatchLength < 100)
+                            if (TheBrain.control.CurrentMatchLength < TheBrain.MaxMatchLength)
                             {
                                 mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": " + TheBrain.control.CurrentMatchLength.ToString() + "m";
                             }

@@ -180,7 +180,7 @@ namespace TelraVan {
                 }
                 // A CurrentMatchLength of 100 or more is displayed as "--" instead of a number of
                 // minutes.
-                if(TheBrain.control.CurrentMatchLength < 100) {
+                if(TheBrain.control.CurrentMatchLength < TheBrain.MaxMatchLength) {
                     mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": " + TheBrain.control.CurrentMatchLength.ToString() + "m";
                 } else {
                     mainMenuController.MatchLengthTMP.text = TheBrain.control.CurrentLanguageStringHolder.MatchLength + ": --";

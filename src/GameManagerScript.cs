@@ -427,7 +427,7 @@ public partial class GameManagerScript : MonoBehaviour {
             if (control.CurrentGameMode == GameMode.ToTheDeath) {
                 // A match length of 100 or more gets no countdown, red digits or gong, only the
                 // plain clock.
-                if (control.CurrentMatchLength < 100) {
+                if (control.CurrentMatchLength < MaxMatchLength) {
                     // During the final minute each whole second after 50 beeps once. A
                     // strictly-greater test is used, so the beep for ">50" comes at 50.x and the
                     // last beep at 58.x. Each Counted flag keeps its beep from repeating every

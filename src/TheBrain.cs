@@ -468,7 +468,7 @@ namespace TelraVan
         private const int StartMenuSceneNumber = 1;
         private const int MinMatchLength = 1;
         // 100 and more show as "--" in the menus: a match with no time limit.
-        private const int MaxMatchLength = 100;
+        public const int MaxMatchLength = 100;
 
         private int appliedLanguageType = -1;
         private DataToSave appliedDataToSave;
