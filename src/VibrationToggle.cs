@@ -220,7 +220,7 @@ namespace TelraVan
 						else
 						{
 							ZPlayerPrefs.SetInt("VSyncOn", 1);
-							ZPlayerPrefs.SetInt("VSyncLevel", (int)1);
+							ZPlayerPrefs.SetInt("VSyncLevel", 1);
 							TheBrain.control._gameSettings.VSyncOn = true;
 							TheBrain.control._gameSettings.VSyncLevel = 1;
 							QualitySettings.vSyncCount = 1;
