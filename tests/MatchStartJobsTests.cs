@@ -21,7 +21,7 @@ namespace Tests
             ? TheBrain.control.P2ShipSelector.PlayerShipList[TheBrain.control.P2Ship]
             : TheBrain.control.P1ShipSelector.PlayerShipList[TheBrain.control.P1Ship];
 
-        // ---- 13. Choose ships, mode and match length ----
+        // ---- Choose ships, mode and match length ----
 
         [Fact]
         public void TheChosenModeAndPilotVoiceCountDownAreSavedAndThatModesLevelLoads()
@@ -100,7 +100,7 @@ namespace Tests
             Assert.Equal(minutes + 1, TheBrain.control._dataToSave.LastMatchLength);
         }
 
-        // ---- 14. Buy a ship ----
+        // ---- Buy a ship ----
 
         [Fact]
         public void BuyShipUnlocksAShipTheCreditsCoverAndBuysNothingWhenTheyFallShort()
@@ -132,7 +132,7 @@ namespace Tests
             Assert.True(saved.AchievementCompletedList[0]);
         }
 
-        // ---- 15. Co-op drop-in ----
+        // ---- Co-op drop-in ----
 
         [Fact]
         public void APadHoldingSpawnP2JoinsPlayerTwoWhoseLostShipRelaunches()
@@ -175,7 +175,7 @@ namespace Tests
             Assert.Equal(ControlTypeDetectScript.CurrentControllerType.xbox, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
         }
 
-        // ---- 16. Level start ----
+        // ---- Level start ----
 
         [Fact]
         public void TheLevelWaitsOnItsLoadingScreenThenAClickStartsMusicVoiceSubtitleHudAndMovement()
@@ -202,7 +202,7 @@ namespace Tests
             Assert.NotEqual(at, Ship(false).transform.position);
         }
 
-        // ---- 17. Fly ----
+        // ---- Fly ----
 
         [Fact]
         public void BoostFliesFasterAndBurnsFuelFasterThanCruisingBrakeFliesSlowerAndTheBarrierDestroys()
@@ -259,7 +259,7 @@ namespace Tests
             Assert.True((one - two).magnitude < 1f); // they met
         }
 
-        // ---- 18. Shoot ----
+        // ---- Shoot ----
 
         [Theory]
         [InlineData(TheBrain.ShootType.none, "PlayerProjPool", 1)]

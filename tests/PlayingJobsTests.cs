@@ -91,7 +91,7 @@ namespace Tests
             }
         }
 
-        // ---- 19. Big bomb, shield, pickups and power-ups ----
+        // ---- Big bomb, shield, pickups and power-ups ----
 
         [Fact]
         public void BombClearsTheViewWhileBombsLastAndABombPickupGivesOneBackWithVoiceAndSubtitle()
@@ -191,7 +191,7 @@ namespace Tests
             Assert.Equal(credits, Brain._dataToSave.Credits);
         }
 
-        // ---- 20. Enemies and waves ----
+        // ---- Enemies and waves ----
 
         [Fact]
         public void WavesComeFromPoolOneUntilTheScorePassesTheNextStepAndAnEscapedEnemyIsCountedAndSendsAnAttack()
@@ -215,7 +215,7 @@ namespace Tests
             Assert.Contains(Brain.MotherPunishmentPool1.Cast<Transform>(), ball => ball.gameObject.activeSelf && ball.position.y > 5f);
         }
 
-        // ---- 21. Score, combo and HUD ----
+        // ---- Score, combo and HUD ----
 
         [Fact]
         public void KillsRaiseScoreAndComboOnTheHudAndTheComboLapsesWhenItsTimerRunsOut()
@@ -240,7 +240,7 @@ namespace Tests
             Assert.Equal((Ship(1).MaxAmmo - 1).ToString(), Brain.P1AmmoTMP.text);
         }
 
-        // ---- 22. Boss ----
+        // ---- Boss ----
 
         [Fact]
         public void WithCheatsOnNBringsTheBossWhoseFiringGunsThenFiringCoreFallToShotsForScoreDropsAndTheWinVoice()
@@ -287,7 +287,7 @@ namespace Tests
             Assert.Contains(Brain.BossProjectilePool.Cast<Transform>(), shot => !shot.gameObject.activeSelf && (shot.position - lastSeen).magnitude < 1f);
         }
 
-        // ---- 23. Protect Mother ----
+        // ---- Protect Mother ----
 
         [Fact]
         public void EnemiesWearTheMothershipDownOnItsBarAndLosingItEndsTheMatch()
@@ -321,7 +321,7 @@ namespace Tests
             Assert.Contains(Brain.MotherDropsShield.Cast<Transform>(), shield => shield.gameObject.activeSelf);
         }
 
-        // ---- 24. To The Death ----
+        // ---- To The Death ----
 
         [Fact]
         public void KillsFillThePunishMeterPunishAttacksTheOtherSideAndALostShipMakesTheOtherTheWinner()
