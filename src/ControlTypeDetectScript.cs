@@ -928,25 +928,25 @@ namespace TelraVan
                             // Raw button index on NextCoopPlayerController whose release cancels
                             // the hold. DualShock 4 uses element 0 and every other joypad type
                             // uses element 2. Keys and mouse fall through with 0.
-                            int orchestraKey = 0;
+                            int spawnCancelButtonIndex = 0;
                             switch (_nextCoopPlayerContType)
                             {
                                 case CurrentControllerType.ps4:
-                                    orchestraKey = 0;
+                                    spawnCancelButtonIndex = 0;
                                     break;
                                 case CurrentControllerType.nintendoSwitch:
-                                    orchestraKey = 2;
+                                    spawnCancelButtonIndex = 2;
                                     break;
                                 case CurrentControllerType.xbox:
-                                    orchestraKey = 2;
+                                    spawnCancelButtonIndex = 2;
                                     break;
                                 case CurrentControllerType.otherJoypad:
-                                    orchestraKey = 2;
+                                    spawnCancelButtonIndex = 2;
                                     break;
                             }
 
                             // The release only cancels the hold while no cooldown is running.
-                            if (NextCoopPlayerController.GetButtonUp(orchestraKey) && SpawnRechargeCounter == 0)
+                            if (NextCoopPlayerController.GetButtonUp(spawnCancelButtonIndex) && SpawnRechargeCounter == 0)
                             {
                                 currentCoopSpawnHoldTimer = 0;
                             }

@@ -381,14 +381,14 @@ namespace TelraVan
         public int FindFreeSaveSlotNumber()
         {
             bool getNewSaveSlot = false;
-            int foundHighestSlotNumberPlusOne = 0;
+            int foundHighestSlotNumber = 0;
             int foundSlotNumber = 0;
             bool foundFreeSlot = false;
             for (int i = 0; i < MaxNumberOfSaves; i++)
             {
                 if (File.Exists(Application.persistentDataPath + SteamExtraDataPath + "/TelraVan" + i + ".dat"))
                 {
-                    foundHighestSlotNumberPlusOne = i;
+                    foundHighestSlotNumber = i;
                     getNewSaveSlot = true;
                 }
                 else
@@ -403,7 +403,7 @@ namespace TelraVan
 
             if (!foundFreeSlot && getNewSaveSlot)
             {
-                foundSlotNumber = foundHighestSlotNumberPlusOne + 1;
+                foundSlotNumber = foundHighestSlotNumber + 1;
                 
             }
             else if (!getNewSaveSlot)
