@@ -1001,11 +1001,11 @@ namespace TelraVan
             }
         }
 
-        void MoveOnGround(float moveSpeed)
+        void MoveOnGround(float horizontalAxis)
         {
             // The stick value sets the direction, and currentMoveForwardSpeed scales it, so boost
             // and brake also change ground speed.
-            transform.Translate(Vector3.right * moveSpeed * currentMoveForwardSpeed * Time.deltaTime);
+            transform.Translate(Vector3.right * horizontalAxis * currentMoveForwardSpeed * Time.deltaTime);
         }
 
 
@@ -3219,11 +3219,11 @@ namespace TelraVan
                 trans.Rotate(0f, 0f, -amount * currentRotationSpeed);
         }
 
-        void MoveForward(float moveButton)
+        void MoveForward(float speed)
         {
             // Distance per frame is speed × ThrustPower × deltaTime. With the default 0.4 × 1 at
             // 60 fps, that is about 0.0067 units.
-            transform.Translate(Vector3.up * moveButton * ThrustPower * Time.deltaTime, Space.Self);
+            transform.Translate(Vector3.up * speed * ThrustPower * Time.deltaTime, Space.Self);
         }
 
         void OnCollisionEnter2D(Collision2D collision)

@@ -884,9 +884,9 @@ namespace TelraVan
         /// false sets player 1's pilot voice from P1Voice, true player 2's from P2Voice. Voice 0 is
         /// no pilot voice: an empty holder, which the callers never play from.
         /// </summary>
-        public void SetVoices(bool value)
+        public void SetVoices(bool isCoop)
         {
-            if (!value)
+            if (!isCoop)
             {
                 P1VoiceFXHolder = VoiceFromNumber(_dataToSave.P1Voice);
             }
