@@ -279,7 +279,7 @@ public class SplashScreenScript : MonoBehaviour
 		    //load scene
 		    if (IsMainController)
 		    {
-			    LoadLevelASync(1);
+			    LoadLevelASync(TheBrain.StartMenuSceneNumber);
 		    }
 	    }
 	    else

@@ -465,7 +465,7 @@ namespace TelraVan
         // The ten languages of LanguageTypeEnglish; LanguageType runs 0 to NumberOfLanguages - 1.
         private const int NumberOfLanguages = 10;
         // Build index of the start menu (BasicMenuScript), the scene after the splash.
-        private const int StartMenuSceneNumber = 1;
+        public const int StartMenuSceneNumber = 1;
         private const int MinMatchLength = 1;
         // 100 and more show as "--" in the menus: a match with no time limit.
         public const int MaxMatchLength = 100;
