@@ -2770,7 +2770,6 @@ namespace TelraVan
                                 if (TheBrain.control.CurrentP1Ammo > 0)
                                 {
                                     canShoot = true;
-                                    TheBrain.control.CurrentP1Ammo = Mathf.Max(0, TheBrain.control.CurrentP1Ammo - 1);
                                 }
                             }
                         }

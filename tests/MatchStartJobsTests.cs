@@ -283,7 +283,7 @@ namespace Tests
                 ? (ship.LaserGO.activeSelf ? 1 : 0)
                 : ((Transform)typeof(TheBrain).GetField(pool).GetValue(brain)).Cast<Transform>().Count(shot => shot.gameObject.activeSelf);
             Assert.Equal(shots, fired);
-            Assert.True(brain.CurrentP1Ammo < ammo);
+            Assert.Equal(ammo - 1, brain.CurrentP1Ammo); // one press costs one, the two-way pair too
             Assert.Equal(brain.CurrentP1Ammo.ToString(), brain.P1AmmoTMP.text);
         }
 
