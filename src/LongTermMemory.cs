@@ -223,6 +223,7 @@ namespace TelraVan
             {
                 string saveFileTitle = "/CurrentSaveData.dat";
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveDataBinder();
                 FileStream file = File.Open(Application.persistentDataPath + SteamExtraDataPath + "/" + saveFileTitle, FileMode.Open);
                 LastSavedGameData _lastSavedGameData = (LastSavedGameData)bf.Deserialize(file);
                 file.Close();
@@ -269,6 +270,7 @@ namespace TelraVan
             {
                 string saveFileTitle = "/TelraVanKeyMap.dat";
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveDataBinder();
                 FileStream file = File.Open(Application.persistentDataPath + SteamExtraDataPath + saveFileTitle, FileMode.Open);
                 SaveKeyMapData _keyMapToSave = (SaveKeyMapData)bf.Deserialize(file);
                 file.Close();
@@ -420,6 +422,7 @@ namespace TelraVan
             {
                 string saveFileTitle = "/TelraVan" + _currentLastSavedGameData.CurrentSaveNumber + ".dat";
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveDataBinder();
                 FileStream file = File.Open(Application.persistentDataPath + SteamExtraDataPath + saveFileTitle, FileMode.Open);
                 SaveGameData _gameData = (SaveGameData)bf.Deserialize(file);
                 file.Close();

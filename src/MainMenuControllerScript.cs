@@ -806,6 +806,7 @@ namespace TelraVan
                 if (File.Exists(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan" + i + ".dat"))
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream fileStream = File.Open(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan" + i + ".dat", FileMode.Open);
                     SaveGameData saveGameData = (SaveGameData)binaryFormatter.Deserialize(fileStream);
 

@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.Json;
 using LapinerTools.Steam.UI;
 using Steamworks;
@@ -268,6 +271,28 @@ namespace Tests
             string url = play.Do("click GameOverTwitterButton", "screen").Split('\n').Single(line => line.StartsWith("url ")).Substring(4).Trim();
             Assert.StartsWith("https://twitter.com/intent/tweet?text=", url);
             Assert.Contains("I scored 4321. Can you beat it?", Uri.UnescapeDataString(url));
+        }
+
+        /// <summary>A record that is no part of a save; reading it back notes that it was made.</summary>
+        [Serializable]
+        public class NotASaveRecord
+        {
+            public static bool Made;
+            [OnDeserialized] void WasMade(StreamingContext context) => Made = true;
+        }
+
+        [Fact]
+        public void ASaveSlotHoldingAnyOtherRecordIsRefusedBeforeItIsMade()
+        {
+            Play play = new Play();
+            play.Do("frames 1");
+            using (FileStream slot = File.Create(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan0.dat"))
+            {
+                new BinaryFormatter().Serialize(slot, new NotASaveRecord());
+            }
+            new Play(play.DataPath).Do("frames 30");
+            Assert.False(NotASaveRecord.Made);
+            Assert.Contains(Engine.Exceptions, e => e is SerializationException);
         }
 
         [Fact]
