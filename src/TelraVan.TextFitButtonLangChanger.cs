@@ -85,8 +85,8 @@ namespace TelraVan {
                     OriginalText=ThisText.text;
                     originalTextSet=true;
                 }
-                ThisLanguage=TheBrain.control.CurrentLanguageEnglish.ToString();
                 if (PerformInOnEnable) {
+                    ThisLanguage=TheBrain.control.CurrentLanguageEnglish.ToString();
                     SetLanguage();
                 }
             }
@@ -106,8 +106,8 @@ namespace TelraVan {
                 OriginalText=ThisText.text;
                 originalTextSet=true;
             }
-            ThisLanguage=TheBrain.control.CurrentLanguageEnglish.ToString();
             if (PerformInOnEnable) {
+                ThisLanguage=TheBrain.control.CurrentLanguageEnglish.ToString();
                 SetLanguage();
             }
         }

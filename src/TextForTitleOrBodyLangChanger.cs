@@ -203,11 +203,10 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 				originalTextSet = true;
 			}
 			// ThisLanguage records the language that was applied, so Update can later tell whether
-			// the language has changed.
-			ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
-			// With PerformInOnEnable off, the source text and language are still recorded on
-			// enable, but translation is left to Update.
+			// the language has changed. With PerformInOnEnable off, only the source text is
+			// recorded on enable, and translation is left to Update.
 			if (PerformInOnEnable == true) {
+				ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
 				SetLanguage();
 			}
 		}
@@ -228,8 +227,8 @@ public class TextForTitleOrBodyLangChanger : MonoBehaviour {
 			OriginalText = ThisText.text;
 			originalTextSet = true;
 		}
-		ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
 		if (PerformInOnEnable == true) {
+			ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
 			SetLanguage();
 		}
     }

@@ -81,12 +81,11 @@ namespace TelraVan
 
         private void OnEnable()
         {
-            // The language is recorded whether or not SetLanguage runs, so a disabled
-            // PerformInOnEnable will not trigger a refresh from Update.
-            ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
-
+            // The language is recorded only when SetLanguage runs, so with PerformInOnEnable off
+            // Update still sees a saved language other than English and applies it.
             if (PerformInOnEnable == true)
             {
+                ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
                 SetLanguage();
             }
         }

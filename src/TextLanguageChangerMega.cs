@@ -229,12 +229,11 @@ namespace TelraVan
 
         private void OnEnable()
         {
-            // Recorded before the optional refresh, so a disabled PerformInOnEnable will not cause
-            // Update to refresh either until the saved language changes.
-            ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
-
+            // Recorded only with the refresh, so with PerformInOnEnable off Update still sees a
+            // saved language other than English and applies it.
             if (PerformInOnEnable == true)
             {
+                ThisLanguage = TheBrain.control.CurrentLanguageEnglish.ToString();
                 SetLanguage();
             }
         }

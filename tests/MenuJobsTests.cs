@@ -46,6 +46,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AMapperLabelLeftToUpdateTakesTheSavedLanguageWhenTheMapperOpens()
+        {
+            Play play = new Play();
+            play.Do("frames 600");
+            play.Do(Keys("right", "press Select", "frames 30")); // Spanish
+            TextFitButtonLangChanger replace = play.Find<TextFitButtonLangChanger>("ReplaceButtonText");
+            replace.PerformInOnEnable = false; // as a label set up to follow the language in Update alone
+            replace.PerformInUpdate = true;
+            play.Do(ToOptions);
+            play.Do("press NextRight", "frames 30", "press NextRight", "frames 30", "press NextRight", "frames 30", "click ControlMapperButton", "frames 2");
+            Assert.Equal("Reemplazar", replace.GetComponent<UnityEngine.UI.Text>().text);
+        }
+
+        [Fact]
         public void FlagCursorMovesBetweenTheTwoRowsOfFiveAndStopsAtEachRowsEnds()
         {
             Play play = new Play();
