@@ -256,7 +256,7 @@ namespace TelraVan
                                     ControlTypeDetectScript.controlDetectStatic._currentDS4.SetLightColor(Color.black);
                                 }
                             }
-                            StopCoroutine(ControlTypeDetectScript.controlDetectStatic.P2HasSpawnedCheckCo());
+                            ControlTypeDetectScript.controlDetectStatic.StopCoroutine("P2HasSpawnedCheckCo");
                             // Clears the spawned and mouse flags so the next visit to ship select
                             // starts the P2 join detection again.
                             ControlTypeDetectScript.controlDetectStatic.HasSpawned2P = false;

@@ -496,7 +496,7 @@ TheBrain.control.ReleaseReusableAudioSourceInStartMenu(TheBrain.control.ButtonCa
                         }
                         // The spawn flags are reset so a second player can join again the next
                         // time this screen is entered.
-                        StopCoroutine(ControlTypeDetectScript.controlDetectStatic.P2HasSpawnedCheckCo());
+                        ControlTypeDetectScript.controlDetectStatic.StopCoroutine("P2HasSpawnedCheckCo");
                         ControlTypeDetectScript.controlDetectStatic.HasSpawned2P = false;
                         ControlTypeDetectScript.controlDetectStatic.MouseBeenTriggered = false;
                     }
@@ -571,7 +571,7 @@ TheBrain.control.ReleaseReusableAudioSourceInStartMenu(TheBrain.control.ButtonCa
                             }
                             ControlTypeDetectScript.controlDetectStatic.UnSetCoopControllersAndResetContsToP1();
                             StopReadyCountDown();
-                            StopCoroutine(ControlTypeDetectScript.controlDetectStatic.P2HasSpawnedCheckCo());
+                            ControlTypeDetectScript.controlDetectStatic.StopCoroutine("P2HasSpawnedCheckCo");
                             ControlTypeDetectScript.controlDetectStatic.HasSpawned2P = false;
                             ControlTypeDetectScript.controlDetectStatic.MouseBeenTriggered = false;
                             MakeP2ShipSelectorCoopButtonsNotInteractable();

@@ -993,8 +993,8 @@ namespace TelraVan
                             if (currentCoopSpawnHoldTimer >= CoopSpawnHoldButtonMaxTime)
                             {
                                 Debug.Log("Spawn Coop player");
-                                StopCoroutine(P2HasSpawnedCheckCo());
-                                StartCoroutine(P2HasSpawnedCheckCo());
+                                StopCoroutine("P2HasSpawnedCheckCo");
+                                StartCoroutine("P2HasSpawnedCheckCo");
                                 Player2SSTransform.position = new Vector3(TheBrain.control.PlayerTwoStartTrans.position.x,
                                     TheBrain.control.PlayerTwoStartTrans.position.y, 0f);
                                 TheBrain.control.P2SpawningMessage = true;

@@ -175,6 +175,18 @@ namespace Tests
             Assert.Equal(ControlTypeDetectScript.CurrentControllerType.xbox, ControlTypeDetectScript.controlDetectStatic._activeControllerType);
         }
 
+        [Fact]
+        public void LeavingShipSelectJustAfterPlayerTwoJoinsStopsTheJoinCheck()
+        {
+            Play play = new Play();
+            BasicMenuScript menu = ToShipSelect(play);
+            play.Do("hold SpawnP2", "seconds 2.2", "release SpawnP2", "frames 2");
+            Assert.True(ControlTypeDetectScript.controlDetectStatic.isCoop);
+            play.Do("press Cancel", "seconds 1.5"); // back to the start menu within the join check's second
+            Assert.False(menu.ShipSelectScreen.activeSelf);
+            Assert.False(ControlTypeDetectScript.controlDetectStatic.HasSpawned2P);
+        }
+
         // ---- Level start ----
 
         [Fact]

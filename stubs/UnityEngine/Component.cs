@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -91,11 +92,25 @@ namespace UnityEngine
             if (routine != null) routine.Stop();
         }
 
+        /// <summary>Starts the coroutine that the script's method of that name makes, under that name.</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine co = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+            if (co != null) co.methodName = methodName;
+            return co;
+        }
+
         /// <summary>
-        /// Stops the coroutines that StartCoroutine(string) started under that name. The scripts
-        /// start none by name, so there is never one to stop.
+        /// Stops the coroutines that StartCoroutine(string) started under that name; those started
+        /// from an IEnumerator are not stopped by name.
         /// </summary>
-        public void StopCoroutine(string methodName) { }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (co.methodName == methodName) co.Stop();
+            }
+        }
 
         public void StopAllCoroutines()
         {

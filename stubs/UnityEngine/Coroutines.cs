@@ -39,6 +39,8 @@ namespace UnityEngine
         internal double waitTime = -1, waitRealtime = -1;
         internal bool waitEndOfFrame;
         internal Coroutine waitFor;
+        // The method's name when StartCoroutine(string) started it.
+        internal string methodName;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
