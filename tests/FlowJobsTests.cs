@@ -288,7 +288,9 @@ namespace Tests
             play.Do("frames 1");
             using (FileStream slot = File.Create(Application.persistentDataPath + LongTermMemory.longTermMemory.SteamExtraDataPath + "/TelraVan0.dat"))
             {
+#pragma warning disable SYSLIB0011 // the game's own save format
                 new BinaryFormatter().Serialize(slot, new NotASaveRecord());
+#pragma warning restore SYSLIB0011
             }
             new Play(play.DataPath).Do("frames 30");
             Assert.False(NotASaveRecord.Made);
