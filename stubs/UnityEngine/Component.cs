@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -95,7 +94,7 @@ namespace UnityEngine
         /// <summary>Starts the coroutine that the script's method of that name makes, under that name.</summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            Coroutine co = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+            Coroutine co = StartCoroutine((IEnumerator)Engine.Message(GetType(), methodName).Invoke(this, null));
             if (co != null) co.methodName = methodName;
             return co;
         }

@@ -52,7 +52,7 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        static MethodInfo Message(Type type, string name)
+        internal static MethodInfo Message(Type type, string name)
         {
             if (messages.TryGetValue((type, name), out MethodInfo found)) return found;
             MethodInfo m = null;
